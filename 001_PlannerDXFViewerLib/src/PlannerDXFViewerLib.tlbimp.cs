@@ -190,9 +190,52 @@ namespace PlannerDXFViewerLib
 
         public void Dispose()
         {
-            this.Finalize();
+            Cleanup();
             GC.SuppressFinalize(this);
         }
+
+        ~_DPlannerDXFViewerEvents_EventProvider()
+        {
+            Cleanup();
+        }
+
+        private void Cleanup()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DPlannerDXFViewerEvents_SinkHelper sink in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
+
+        event _DPlannerDXFViewerEvents_ReadyStateChangeEventHandler _DPlannerDXFViewerEvents_Event.ReadyStateChange
+        {
+            add { add_ReadyStateChange(value); }
+            remove { remove_ReadyStateChange(value); }
+        }
+
+        event _DPlannerDXFViewerEvents_MouseDoubleClickEventHandler _DPlannerDXFViewerEvents_Event.MouseDoubleClick
+        {
+            add { add_MouseDoubleClick(value); }
+            remove { remove_MouseDoubleClick(value); }
+        }
+    }
+
+    [ComEventInterface(typeof(_DPlannerDXFViewerEvents), typeof(_DPlannerDXFViewerEvents_EventProvider))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
+    public interface _DPlannerDXFViewerEvents_Event
+    {
+        event _DPlannerDXFViewerEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        event _DPlannerDXFViewerEvents_MouseDoubleClickEventHandler MouseDoubleClick;
     }
 
     [ComImport]
@@ -215,6 +258,9 @@ namespace PlannerDXFViewerLib
         /// </summary>
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(-552)]
         public virtual extern void AboutBox();
+
+        public virtual extern event _DPlannerDXFViewerEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        public virtual extern event _DPlannerDXFViewerEvents_MouseDoubleClickEventHandler MouseDoubleClick;
     }
 
     [ComImport]

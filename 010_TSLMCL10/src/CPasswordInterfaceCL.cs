@@ -127,6 +127,25 @@ namespace TSLMCL10
         /// Native checker object that every call goes through.
         /// </summary>
         private unsafe CPassWordInterface* m_pCore;
+
+        public unsafe CPasswordInterfaceCL()
+        {
+            m_pCore = TSLMCL10Dll.createPassWordInterface();
+        }
+
+        ~CPasswordInterfaceCL()
+        {
+            Dispose(false);
+        }
+
+        protected virtual unsafe void Dispose(bool disposing)
+        {
+            if (m_pCore != null)
+            {
+                TSLMCL10Dll.deletePassWordInterface(m_pCore);
+                m_pCore = null;
+            }
+        }
         /// <summary>
         /// Marshals the result as a one-byte boolean rather than the default four-byte one.
         /// </summary>
