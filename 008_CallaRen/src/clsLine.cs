@@ -192,7 +192,7 @@ namespace CallaRen
 
             // The end circles are placed without the PrintPosGap offset, so on a shifted print
             // they do not follow the shifted line.
-            if (m_PenStartcap != PENSTARTCAP.normal)
+            if (m_PenStartcap != PENSTARTCAP.regular)
             {
                 if (m_PenStartcap == PENSTARTCAP.circle)
                 {
@@ -205,7 +205,7 @@ namespace CallaRen
             }
 
             // Only the circle end shape is drawn; any other non-normal value draws nothing extra.
-            if (this.m_PenEndcap != PENENDCAP.normal)
+            if (this.m_PenEndcap != PENENDCAP.regular)
             {
                 if (this.m_PenEndcap == PENENDCAP.circle)
                 {

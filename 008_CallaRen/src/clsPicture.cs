@@ -481,7 +481,7 @@ namespace CallaRen
         #region }`Wς»(xζοK―[h²Ζ)
         /// <summary>
         /// This scales m_ImageWidth and m_ImageHeight to fit inside the item's frame, and it can
-        /// move m_ptStart. It works only in IMGPAINTMODE.nomalmode, and it reads and writes fields
+        /// move m_ptStart. It works only in IMGPAINTMODE.regular, and it reads and writes fields
         /// only; the ref parameters are never touched. Calling it again scales the already-scaled
         /// size once more.
         /// </summary>
@@ -490,7 +490,7 @@ namespace CallaRen
                                 , int ImgCount, ref PointF ptStart, ref PointF ptEnd, HAITIKIJUN Haitikijun, bool Selectedflag, string ZukeiType, bool blnSetPt
                                 , bool TeianGtategu, int BuzaiImgStyle, float BuzaiImgScale)
         {
-            if (m_ImagePaintmode == IMGPAINTMODE.nomalmode)
+            if (m_ImagePaintmode == IMGPAINTMODE.regular)
             {
                 float wRatio = 1;
                 float hRatio = 1;
@@ -578,7 +578,7 @@ namespace CallaRen
                                 , int ImgCount, ref PointF ptStart, ref PointF ptEnd, HAITIKIJUN Haitikijun, bool Selectedflag, string ZukeiType, bool blnSetPt
                                 , bool TeianGtategu, int BuzaiImgStyle, float BuzaiImgScale)
         {
-            if (m_ImagePaintmode == IMGPAINTMODE.nomalmode)
+            if (m_ImagePaintmode == IMGPAINTMODE.regular)
             {
                 float wRatio = 1;
                 float hRatio = 1;
@@ -925,7 +925,7 @@ namespace CallaRen
         #region -*-*-*-*-*-*-  YAR[h@Φ  -*-*-*-*-*-*-
         /// <summary>
         /// This adds PageName_elem to elem and then writes one image item under it. disp is always
-        /// written as 0. stretch is 0 only for IMGDISPMODE.nomalmode and 1 for every other mode.
+        /// written as 0. stretch is 0 only for IMGDISPMODE.normal and 1 for every other mode.
         /// </summary>
         public override void WritePDF_XML(clsFigure Fig, XmlDocument xmlDocument, XmlElement elem, XmlElement PageName_elem, string ObjName, int LandScape, string NinniImgPath, string TeianImgPath, string ProgramFolder,Graphics g,string ProductFolder, bool ColorDisp)
         {
@@ -946,7 +946,7 @@ namespace CallaRen
             Type_elem.AppendChild(Position_elem);
 
             ImageDispmode_elem = xmlDocument.CreateElement("stretch");
-            if (Fig.m_ImageDispmode == IMGDISPMODE.nomalmode)
+            if (Fig.m_ImageDispmode == IMGDISPMODE.normal)
             {
                 ImageDispmode_elem.SetAttribute("value", "0");
             }
@@ -957,7 +957,7 @@ namespace CallaRen
              Type_elem.AppendChild(ImageDispmode_elem);
 
              //ζ
-             if (Fig.m_ImageSelectmode == IMGSELECTMODE.nomalgazou)
+             if (Fig.m_ImageSelectmode == IMGSELECTMODE.OptionalFileName)
              {
                  FilePath_elem = xmlDocument.CreateElement("file");
                  Type_elem.AppendChild(FilePath_elem);

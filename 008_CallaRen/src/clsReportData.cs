@@ -580,6 +580,11 @@ namespace CallaRen
                                             cRendoKomoku_Buffer.m_Fontangle = float.Parse(xmlnodeChild.InnerText);
                                             break;
 
+                                        case "DispMode":
+                                            if (xmlnodeChild.InnerText == "DispValue")
+                                                cRendoKomoku_Buffer.m_DispMode = RENDODISPMODE.DispValue;
+                                            break;
+
                                         case "Haitikijun":
                                             if (xmlnodeChild.InnerText == "lefttop")
                                                 cRendoKomoku_Buffer.m_Haitikijun = HAITIKIJUN.lefttop;
@@ -970,10 +975,7 @@ namespace CallaRen
 
                                                         //部材画像サイズ
                                                         XmlAttribute xmlatrBuzaiImgScale = xmlTeianDataList[intTeianIndex].Attributes["BuzaiImgScale"];
-                                                        // The scale is parsed as an integer before it is
-                                                        // stored. A fractional value such as "1.5" throws
-                                                        // FormatException even though the field is a float.
-                                                        cTeianData.m_fltBuzaiImgScale = int.Parse(xmlatrBuzaiImgScale.Value);
+                                                        cTeianData.m_fltBuzaiImgScale = float.Parse(xmlatrBuzaiImgScale.Value);
 
                                                         //フォルダパス取得
                                                         XmlAttribute xmlatrFolderPath = xmlTeianDataList[intTeianIndex].Attributes["FolderPath"];
@@ -1009,12 +1011,15 @@ namespace CallaRen
 
                                                         //ページ数
                                                         XmlAttribute xmlatrPage = xmlTeianDataList[intTeianIndex].Attributes["PageCount"];
+                                                        cTeianData.m_PageCount = int.Parse(xmlatrPage.Value);
 
                                                         //工事名
                                                         XmlAttribute xmlatrKouji = xmlTeianDataList[intTeianIndex].Attributes["KoujiName"];
+                                                        cTeianData.m_KoujiName = xmlatrKouji.Value;
 
                                                         //会社名
                                                         XmlAttribute xmlatrCompany = xmlTeianDataList[intTeianIndex].Attributes["CompanyName"];
+                                                        cTeianData.m_CompanyName = xmlatrCompany.Value;
 
                                                         //全部セットしちゃう
                                                         cTeianData.m_Title = xmlTeianDataList[intTeianIndex].InnerText;
@@ -1115,6 +1120,14 @@ namespace CallaRen
                                             cTable_Buffer.m_TeianGtategu = bool.Parse(xmlnodeChild.InnerText);
                                             break;
 
+                                        case "GoukeiDisp":
+                                            cTable_Buffer.m_GoukeiDisp = bool.Parse(xmlnodeChild.InnerText);
+                                            break;
+
+                                        case "KoujiGoukei":
+                                            cTable_Buffer.m_KoujiGoukeiDisp = bool.Parse(xmlnodeChild.InnerText);
+                                            break;
+
                                         case "Position":
                                             XmlAttribute xmlatrsx = xmlnodeChild.Attributes["sx"];
                                             XmlAttribute xmlatrsy = xmlnodeChild.Attributes["sy"];
@@ -1183,11 +1196,7 @@ namespace CallaRen
                                             break;
 
                                         case "SetHyousiexist":
-                                            // Only the element's presence counts. Its text is
-                                            // ignored, so even
-                                            // <SetHyousiexist>False</SetHyousiexist> sets true.
-                                            // Without the element, the field keeps its default.
-                                            cPicture_Buffer.m_SetHyousiexist = true;
+                                            cPicture_Buffer.m_SetHyousiexist = bool.Parse(xmlnodeChild.InnerText);
                                             break;
 
                                         case "ImageWidth":

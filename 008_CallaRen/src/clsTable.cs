@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Microsoft.VisualBasic;
 using System.Xml;
-using PelteVo;
 using System.Windows.Forms;
 using Leadtools.Codecs;
 using Leadtools;
