@@ -12,6 +12,12 @@ namespace DataFilter
         private Vector mpDividerNormal;
         private Vector mpDividerPoint;
 
+        public FaceDivider(Vector dividerPoint, Vector dividerNormal)
+        {
+            mpDividerPoint = dividerPoint;
+            mpDividerNormal = dividerNormal;
+        }
+
         /// <summary>
         /// Returns null if the face, its vertices or the plane normal is missing, if the outline
         /// crosses the plane an odd number of times, or if the pieces cannot be built. Texture

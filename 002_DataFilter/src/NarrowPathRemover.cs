@@ -397,6 +397,14 @@ namespace DataFilter
         private double mSquareOfMinimumDistanceFromEdge;
 
         /// <summary>
+        /// A point closer to an edge than minimumDistanceFromEdge counts as lying on it.
+        /// </summary>
+        public NarrowPathRemover(double minimumDistanceFromEdge)
+        {
+            mSquareOfMinimumDistanceFromEdge = minimumDistanceFromEdge * minimumDistanceFromEdge;
+        }
+
+        /// <summary>
         /// Replaces each face in the list by the pieces left after splitting off narrow passages.
         /// First it drops null faces, faces with null vertices and faces with fewer than three
         /// vertices. The results are appended and the original first numfaces entries are removed

@@ -38,6 +38,72 @@ namespace DataFilter
         }
 
         /// <summary>
+        /// Builds the affine map from space to texture from three vertices and their texture
+        /// coordinates: p = origin + a*e1 + b*e2 gives uv = C + B*(a, b). False when a vertex or
+        /// coordinate is missing or the three vertices lie on one line.
+        /// </summary>
+        public bool GenerateTransformationMatrix(List<Vertex> vertices, List<TextureCoordinate> uvCoords)
+        {
+            if (null == vertices || null == uvCoords || vertices.Count < 3 || uvCoords.Count < 3)
+            {
+                return false;
+            }
+            for (int i = 0; i < 3; i++)
+            {
+                if (null == vertices[i] || null == uvCoords[i])
+                {
+                    return false;
+                }
+            }
+            double[] e1 = { vertices[1].X - vertices[0].X, vertices[1].Y - vertices[0].Y, vertices[1].Z - vertices[0].Z };
+            double[] e2 = { vertices[2].X - vertices[0].X, vertices[2].Y - vertices[0].Y, vertices[2].Z - vertices[0].Z };
+            double a11 = e1[0] * e1[0] + e1[1] * e1[1] + e1[2] * e1[2];
+            double a12 = e1[0] * e2[0] + e1[1] * e2[1] + e1[2] * e2[2];
+            double a22 = e2[0] * e2[0] + e2[1] * e2[1] + e2[2] * e2[2];
+            double det = a11 * a22 - a12 * a12;
+            if (det <= 1e-12 * a11 * a22)
+            {
+                return false;
+            }
+            // DAi = A^-1 * [e1; e2]: the rows give a and b of a point from its offset to the origin.
+            for (int j = 0; j < 3; j++)
+            {
+                mDAi[0, j] = (a22 * e1[j] - a12 * e2[j]) / det;
+                mDAi[1, j] = (a11 * e2[j] - a12 * e1[j]) / det;
+            }
+            mB[0, 0] = uvCoords[1].U - uvCoords[0].U;
+            mB[0, 1] = uvCoords[2].U - uvCoords[0].U;
+            mB[1, 0] = uvCoords[1].V - uvCoords[0].V;
+            mB[1, 1] = uvCoords[2].V - uvCoords[0].V;
+            for (int i = 0; i < 2; i++)
+            {
+                for (int j = 0; j < 3; j++)
+                {
+                    mBDAi[i, j] = mB[i, 0] * mDAi[0, j] + mB[i, 1] * mDAi[1, j];
+                }
+            }
+            mC[0] = uvCoords[0].U;
+            mC[1] = uvCoords[0].V;
+            mpOrigin = vertices[0];
+            return true;
+        }
+
+        /// <summary>
+        /// The texture coordinate of a vertex through the map built last; null before any map was
+        /// built or for a null vertex.
+        /// </summary>
+        public TextureCoordinate GetTextureCoordinate(Vertex vertex)
+        {
+            if (null == mpOrigin || null == vertex)
+            {
+                return null;
+            }
+            double[] d = { vertex.X - mpOrigin.X, vertex.Y - mpOrigin.Y, vertex.Z - mpOrigin.Z };
+            return new TextureCoordinate(mC[0] + mBDAi[0, 0] * d[0] + mBDAi[0, 1] * d[1] + mBDAi[0, 2] * d[2],
+                                         mC[1] + mBDAi[1, 0] * d[0] + mBDAi[1, 1] * d[1] + mBDAi[1, 2] * d[2]);
+        }
+
+        /// <summary>
         /// Fills null texture coordinates in place by picking the first vertex triple (i&lt;j&lt;k)
         /// for which GenerateTransformationMatrix succeeds, then evaluating every other vertex
         /// through that mapping. Returns the same face unchanged when any link down to

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 
 using Microsoft.VisualBasic.FileIO;
+using PlannerData;
 
 namespace TmpToSkpConverter {
     /// <summary>
@@ -409,6 +410,180 @@ namespace TmpToSkpConverter {
             }
             return result;
         }
+        // 階ごとの部品番号・部品名の採番
+        private class FloorParts {
+            public Dictionary<string, Dictionary<int, int>> UniquePartsNumbers = new Dictionary<string, Dictionary<int, int>>();
+            public Dictionary<int, Dictionary<int, FaceGroup>> PartsByNumber = new Dictionary<int, Dictionary<int, FaceGroup>>();
+            public Dictionary<string, int> PartsCounts = new Dictionary<string, int>();
+            public Dictionary<string, int> GroupCounts = new Dictionary<string, int>();
+        }
+
+        // 面ツリーの作成: ルート → 階 → 部品区分 → 部品グループ → 面
+        // 出力しない部品は除き、非表示の部品はグループごと非表示にする
+        // 階分割の場合は各階の面を上の階の床の高さで切り、上側を上の階へ移す
+        protected FaceGroup CreateFaceTree(string rootName, List<PlannerPart> parts, Dictionary<int, double> floorLevels,
+                PlannerFilterBuilder.FloorDivision floorDivision) {
+            Dictionary<int, Dictionary<string, FaceGroup>> floorsAndCategories = new Dictionary<int, Dictionary<string, FaceGroup>>();
+            Dictionary<string, FaceGroup> floorUnknownCategories = new Dictionary<string, FaceGroup>();
+            Dictionary<string, FaceGroup> invalidFloorCategories = new Dictionary<string, FaceGroup>();
+            Dictionary<Dictionary<string, FaceGroup>, FloorParts> floorParts = new Dictionary<Dictionary<string, FaceGroup>, FloorParts>();
+            foreach (PlannerPart part in parts) {
+                if (false == FaceOutputSetting.IsOutput(part.DisplayFlag, part.IsCommonParts, part.IsPlant)) {
+                    continue;
+                }
+                bool groupVisible = FaceOutputSetting.IsVisible(part.DisplayFlag, part.IsCommonParts, part.IsPlant);
+                Dictionary<string, FaceGroup> categories = GetFloorCategories(part.Kind, part.Floor, floorsAndCategories, floorUnknownCategories, invalidFloorCategories);
+                if (false == floorParts.ContainsKey(categories)) {
+                    floorParts.Add(categories, new FloorParts());
+                }
+                FloorParts numbering = floorParts[categories];
+                List<Face> faceList;
+                if (mpGroupNames.ContainsKey(part.Kind)) {
+                    faceList = GetFaceListForStandardParts(part.Kind, part.UniqueNumber, categories, numbering.UniquePartsNumbers, groupVisible);
+                }
+                else if (null != part.Name) {
+                    faceList = GetFaceListForIrregularParts(part.Kind, part.UniqueNumber, part.Name, part.DisplayFlag, categories, numbering.PartsByNumber, numbering.PartsCounts, groupVisible);
+                }
+                else {
+                    faceList = CreateFaceList(CATEGORY_FOR_UNKNOWN_GROUP, GROUP_FOR_PARTS_WITHOUT_NAME, categories, numbering.GroupCounts, groupVisible);
+                }
+                foreach (PlannerFace plannerFace in part.Faces) {
+                    Face face = CreateFace(part, plannerFace);
+                    if (null != face) {
+                        faceList.Add(face);
+                    }
+                }
+            }
+
+            List<int> floorNumbers = new List<int>(floorsAndCategories.Keys);
+            floorNumbers.Sort();
+            if (PlannerFilterBuilder.FloorDivision.DIVIDED == floorDivision) {
+                for (int i = 0; i < floorNumbers.Count; i++) {
+                    int upperFloor = floorNumbers[i] + 1;
+                    if (false == floorLevels.ContainsKey(upperFloor)) {
+                        continue;
+                    }
+                    FaceDivider divider = new FaceDivider(new Vector(0.0, 0.0, floorLevels[upperFloor]), new Vector(0.0, 0.0, 1.0));
+                    Dictionary<string, FaceGroup> categories = floorsAndCategories[floorNumbers[i]];
+                    if (false == floorsAndCategories.ContainsKey(upperFloor)) {
+                        floorsAndCategories.Add(upperFloor, new Dictionary<string, FaceGroup>());
+                        floorNumbers.Insert(i + 1, upperFloor);
+                    }
+                    foreach (string categoryName in new List<string>(categories.Keys)) {
+                        DividedFaceGroups divided = DivideFaceGroup(categories[categoryName], divider);
+                        categories.Remove(categoryName);
+                        if (null != divided.Lower) {
+                            categories.Add(categoryName, divided.Lower);
+                        }
+                        if (null != divided.Upper) {
+                            MergeFaceGroup(floorsAndCategories[upperFloor], divided.Upper);
+                        }
+                    }
+                }
+            }
+
+            Dictionary<string, FaceGroup> floors = new Dictionary<string, FaceGroup>();
+            foreach (int floorNumber in floorNumbers) {
+                if (floorsAndCategories[floorNumber].Count > 0) {
+                    floors.Add(floorNumber + FLOOR_GROUP_SUFFIX, new FaceGroup(floorNumber + FLOOR_GROUP_SUFFIX, null, floorsAndCategories[floorNumber], true));
+                }
+            }
+            if (floorUnknownCategories.Count > 0) {
+                floors.Add(FLOOR_UNKNOWN_GROUP, new FaceGroup(FLOOR_UNKNOWN_GROUP, null, floorUnknownCategories, true));
+            }
+            if (invalidFloorCategories.Count > 0) {
+                floors.Add(INVALID_FLOOR_GROUP, new FaceGroup(INVALID_FLOOR_GROUP, null, invalidFloorCategories, true));
+            }
+            return new FaceGroup(rootName, null, floors, true);
+        }
+
+        // 面の作成: 向きの求まらない面は除く、ガラスは GLASS_COLOR、植栽はビルボード
+        private Face CreateFace(PlannerPart part, PlannerFace plannerFace) {
+            Vector normal = FaceUtility.GetNormalVector(plannerFace.Vertices);
+            if (Math.Sqrt(normal.X * normal.X + normal.Y * normal.Y + normal.Z * normal.Z) < MINIMUM_VECTOR_LENGTH) {
+                return null;
+            }
+            ValueType color = Color.FromArgb(plannerFace.Red, plannerFace.Green, plannerFace.Blue);
+            if (IsGlassMaterial(plannerFace.Material) || IsGlassMaterialForAm(plannerFace.Material)) {
+                color = GLASS_COLOR;
+            }
+            TextureContainer texture = null;
+            if (null != plannerFace.TextureFile) {
+                string textureFile = part.IsPlant ? Path.Combine(PlantTextureFolder, plannerFace.TextureFile) : plannerFace.TextureFile;
+                texture = new TextureContainer(plannerFace.TextureCoordinates, textureFile, null);
+            }
+            Vector billboardOrigin = null;
+            if (part.IsPlant) {
+                // 植栽の原点: 底辺の中央
+                double minX = double.MaxValue, maxX = double.MinValue, minY = double.MaxValue, maxY = double.MinValue, minZ = double.MaxValue;
+                foreach (Vertex vertex in plannerFace.Vertices) {
+                    minX = Math.Min(minX, vertex.X); maxX = Math.Max(maxX, vertex.X);
+                    minY = Math.Min(minY, vertex.Y); maxY = Math.Max(maxY, vertex.Y);
+                    minZ = Math.Min(minZ, vertex.Z);
+                }
+                billboardOrigin = new Vector((minX + maxX) / 2, (minY + maxY) / 2, minZ);
+            }
+            return new Face(plannerFace.Vertices, plannerFace.Holes, new MaterialContainer(color, texture), part.IsPlant, billboardOrigin);
+        }
+
+        // グループを面ごとに分割面で上下に分ける
+        private DividedFaceGroups DivideFaceGroup(FaceGroup faceGroup, FaceDivider divider) {
+            List<Face> upperFaces = null;
+            List<Face> lowerFaces = null;
+            if (null != faceGroup.Faces) {
+                upperFaces = new List<Face>();
+                lowerFaces = new List<Face>();
+                foreach (Face face in faceGroup.Faces) {
+                    DividedFaces dividedFaces = divider.Divide(face);
+                    if (null == dividedFaces) {
+                        lowerFaces.Add(face);
+                    }
+                    else {
+                        upperFaces.AddRange(dividedFaces.Uppers);
+                        lowerFaces.AddRange(dividedFaces.Lowers);
+                    }
+                }
+            }
+            Dictionary<string, FaceGroup> upperFaceGroups = null;
+            Dictionary<string, FaceGroup> lowerFaceGroups = null;
+            if (null != faceGroup.FaceGroups) {
+                upperFaceGroups = new Dictionary<string, FaceGroup>();
+                lowerFaceGroups = new Dictionary<string, FaceGroup>();
+                foreach (FaceGroup child in faceGroup.FaceGroups.Values) {
+                    DividedFaceGroups divided = DivideFaceGroup(child, divider);
+                    if (null != divided.Upper) {
+                        upperFaceGroups.Add(child.Name, divided.Upper);
+                    }
+                    if (null != divided.Lower) {
+                        lowerFaceGroups.Add(child.Name, divided.Lower);
+                    }
+                }
+            }
+            return new DividedFaceGroups(faceGroup.Name, upperFaces, lowerFaces, upperFaceGroups, lowerFaceGroups, faceGroup.IsVisible);
+        }
+
+        // 同名のグループへ面と子グループを合わせる
+        private void MergeFaceGroup(Dictionary<string, FaceGroup> faceGroups, FaceGroup faceGroup) {
+            if (false == faceGroups.ContainsKey(faceGroup.Name)) {
+                faceGroups.Add(faceGroup.Name, faceGroup);
+                return;
+            }
+            FaceGroup existing = faceGroups[faceGroup.Name];
+            List<Face> faces = existing.Faces;
+            if (null != faceGroup.Faces) {
+                faces = (null == faces) ? new List<Face>() : faces;
+                faces.AddRange(faceGroup.Faces);
+            }
+            Dictionary<string, FaceGroup> children = existing.FaceGroups;
+            if (null != faceGroup.FaceGroups) {
+                children = (null == children) ? new Dictionary<string, FaceGroup>() : children;
+                foreach (FaceGroup child in faceGroup.FaceGroups.Values) {
+                    MergeFaceGroup(children, child);
+                }
+            }
+            faceGroups[faceGroup.Name] = new FaceGroup(faceGroup.Name, faces, children, existing.IsVisible || faceGroup.IsVisible);
+        }
+
         protected string PlantTextureFolder {
             get { return mpPlantTextureFolder; }
             set { mpPlantTextureFolder = value; }
@@ -422,6 +597,9 @@ namespace TmpToSkpConverter {
         private static double MINIMUM_WALL_FACE_WIDTH = 1.0;
         private static string GROUP_FOR_PARTS_WITHOUT_NAME = "その他";
         private static string CATEGORY_FOR_UNKNOWN_GROUP = "その他";
+        private static string FLOOR_GROUP_SUFFIX = "階";
+        private static string FLOOR_UNKNOWN_GROUP = "階不明";
+        private static string INVALID_FLOOR_GROUP = "不正な階";
 
         private Dictionary<int, string> mpCategoryNames;
         private Dictionary<int, string> mpGroupNames;
