@@ -80,7 +80,7 @@ namespace LorraTia
                 return;
             }
             //Excelが有る事を確認する
-            if(Type.GetTypeFromProgID("Excel.Application") == null)
+            if(GetTypeFromProgID("Excel.Application") == null)
             {
                 // The ProgID lookup only checks that the Excel COM class is registered. It does
                 // not start Excel.
@@ -97,6 +97,21 @@ namespace LorraTia
             // This must run before any window is created, or it throws.
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new frmMainViewMT());
+        }
+
+        // Mono has no COM registry and throws here; there the class that carries the ProgID is the one found.
+        static Type GetTypeFromProgID(string strProgID)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(strProgID);
+            }
+            catch (NotImplementedException)
+            {
+                Type type = typeof(Microsoft.Office.Interop.Excel.ApplicationClass);
+                System.Runtime.InteropServices.ProgIdAttribute progId = (System.Runtime.InteropServices.ProgIdAttribute)Attribute.GetCustomAttribute(type, typeof(System.Runtime.InteropServices.ProgIdAttribute));
+                return (progId != null && progId.Value == strProgID) ? type : null;
+            }
         }
 
         //設定を読み込む

@@ -1452,9 +1452,10 @@ namespace LorraTia
             int intGPe = 0;
             // intRow and i advance together, so each UtData element takes exactly one sheet row,
             // including section headers and subtotal rows.
-            for ( int i = 0; i < lngRet.Count; intRow++, i++)
+            for ( int i = 0; i <= lngRet.Count; intRow++, i++)
             {
-                int intAttr = System.Convert.ToInt32(lngRet[i].Attributes["attr"].Value);
+                // One step past the last element closes the last section as an attr 6 row would.
+                int intAttr = (i < lngRet.Count) ? System.Convert.ToInt32(lngRet[i].Attributes["attr"].Value) : 6;
                 // A row with attr 6 opens a new section. Before any of the section's state is
                 // reset, the formulas for the section that just ended are written. The intRow > 1
                 // guard skips this on the first row, when there is no earlier section.
@@ -1508,6 +1509,10 @@ namespace LorraTia
                     intFirst = 0;
                     intEnd = 0;
 
+                }
+                if (i == lngRet.Count)
+                {
+                    break;
                 }
 
                 bool flgA = false;

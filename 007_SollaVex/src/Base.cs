@@ -290,6 +290,15 @@ namespace SollaVex {
     }
   };
 
+  public class Workbooks : Base {
+    public Workbooks( Base parent_, object comobj_ ) : base( parent_, comobj_ ) {
+    }
+    Excel.Workbooks _workbooks { get { return
+          (Excel.Workbooks )_comobj; } }
+    public Workbook Open( string filename_, bool updatelinks_ ) {
+      return new Workbook( this, _workbooks.Open( filename_, updatelinks_ ) );
+    }
+  };
   //=======================================================================//
   // ブック
   //=======================================================================//
