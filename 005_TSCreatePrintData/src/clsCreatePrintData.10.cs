@@ -9,25 +9,8 @@ using BribeRio;
 
 namespace TSCreatePrintData
 {
-    public class clsCreatePrintData
+    public partial class clsCreatePrintData
     {
-        public int m_RowMax = 0;                       // 最大行数
-
-        // XML ////////////////////////////////////////////////////////////////////////////////////
-        public XmlDocument xmlDocument;
-        public XmlDeclaration declaration;
-        public XmlElement elem;
-        // 大判印刷 ///////////////////////////////////////////////////////////////////////////////
-        public XmlElement PrintPage_elem;
-        public XmlElement FilePath_elem;
-        public XmlNode FilePath_node;
-        public XmlElement Landscape_elem;
-        public XmlNode Landscape_node;
-        public XmlElement SheetKind_elem;
-        public XmlNode SheetKind_node;
-
-        public List<clsFigure> lstFigure;
-        public List<clsTeianSiryouData> lstTeianData;
         /// <summary>
         /// 規定類・参考資料を読み込み
         /// </summary>
@@ -201,7 +184,7 @@ namespace TSCreatePrintData
                             // 2 for attachments, 3 for the cover and 4 for user lines. Readers of
                             // lstTeianData tell entries apart by this number.
                             tData.m_TeianDataMode = 0;  // 荷役
-                            tData.m_Alignmet = FONTPOSITIONMODE.TABLE;
+                            tData.m_Alignmet = FONTPOSITIONMODE.near;
                             if (SekisanTaisyo)            // 積算対象
                             {
                                 tData.m_Sekisantaisyou = true;
@@ -281,7 +264,7 @@ namespace TSCreatePrintData
                             XmlAttribute xBuzaiColatr = xNodePage.Attributes["col"];
                             tData.m_ColMax = int.Parse(xBuzaiColatr.Value);
                             tData.m_TeianDataMode = 1;  // 資材
-                            tData.m_Alignmet = FONTPOSITIONMODE.TABLE;
+                            tData.m_Alignmet = FONTPOSITIONMODE.near;
                             if (SekisanTaisyo)            // 積算対象
                             {
                                 tData.m_Sekisantaisyou = true;
@@ -330,7 +313,7 @@ namespace TSCreatePrintData
                             XmlAttribute xfzknoatr = xNodePage.Attributes["no"];
                             tData.m_PageNum = int.Parse(xfzknoatr.Value);
                             tData.m_TeianDataMode = 2;  // 付属施工要領書
-                            tData.m_Alignmet = FONTPOSITIONMODE.TABLE;
+                            tData.m_Alignmet = FONTPOSITIONMODE.near;
                             if (SekisanTaisyo)            // 積算対象
                             {
                                 tData.m_Sekisantaisyou = true;
@@ -365,7 +348,7 @@ namespace TSCreatePrintData
                             XmlAttribute xBuzaiNoatr = xNodePage.Attributes["no"];
                             tData.m_PageNum = int.Parse(xBuzaiNoatr.Value);
                             tData.m_TeianDataMode = 4;  // 行ユーザデータ
-                            tData.m_Alignmet = FONTPOSITIONMODE.TABLE;
+                            tData.m_Alignmet = FONTPOSITIONMODE.near;
                             if (SekisanTaisyo)            // 積算対象
                             {
                                 tData.m_Sekisantaisyou = true;
@@ -414,7 +397,7 @@ namespace TSCreatePrintData
                         // Cover entries carry no page number, row or column. Only title,
                         // construction name, company name and page count are filled.
                         tData.m_TeianDataMode = 3;  // 表紙
-                        tData.m_Alignmet = FONTPOSITIONMODE.TABLE;
+                        tData.m_Alignmet = FONTPOSITIONMODE.near;
                         if (SekisanTaisyo)            // 積算対象
                         {
                             tData.m_Sekisantaisyou = true;
@@ -742,39 +725,39 @@ namespace TSCreatePrintData
                                         // unknown value leaves m_Haitikijun at its default.
                                         if (xChildNode.InnerText == "lefttop")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.LEFTTOP;
+                                            cTable.m_Haitikijun = HAITIKIJUN.lefttop;
                                         }
                                         else if (xChildNode.InnerText == "leftcenter")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.LEFTCENTER;
+                                            cTable.m_Haitikijun = HAITIKIJUN.leftcenter;
                                         }
                                         else if (xChildNode.InnerText == "leftbottom")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.LEFTBOTTOM;
+                                            cTable.m_Haitikijun = HAITIKIJUN.leftbottom;
                                         }
                                         else if (xChildNode.InnerText == "centertop")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.CENTERTOP;
+                                            cTable.m_Haitikijun = HAITIKIJUN.centertop;
                                         }
                                         else if (xChildNode.InnerText == "center")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.CENTERCENTER;
+                                            cTable.m_Haitikijun = HAITIKIJUN.center;
                                         }
                                         else if (xChildNode.InnerText == "centerbottom")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.CENTERBOTTOM;
+                                            cTable.m_Haitikijun = HAITIKIJUN.centerbottom;
                                         }
                                         else if (xChildNode.InnerText == "righttop")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.RIGHTTOP;
+                                            cTable.m_Haitikijun = HAITIKIJUN.righttop;
                                         }
                                         else if (xChildNode.InnerText == "rightcenter")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.RIGHTCENTER;
+                                            cTable.m_Haitikijun = HAITIKIJUN.rightcenter;
                                         }
                                         else if (xChildNode.InnerText == "rightbottom")
                                         {
-                                            cTable.m_Haitikijun = HAITIKIJUN.RIGHTBOTTOM;
+                                            cTable.m_Haitikijun = HAITIKIJUN.rightbottom;
                                         }
                                         break;
                                     // <Position>

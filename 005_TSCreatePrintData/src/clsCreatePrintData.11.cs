@@ -6,7 +6,7 @@ namespace TSCreatePrintData
     using System.Xml;
     using CallaRen;
 
-    public class clsCreatePrintData
+    public partial class clsCreatePrintData
     {
         /// <summary>
         /// Reads the layout file chosen by FormKind and returns the row count of the
@@ -251,7 +251,7 @@ namespace TSCreatePrintData
                                             }
                                             else if (node7.InnerText == "leftcenter")
                                             {
-                                                item.m_Haitikijun = HAITIKIJUN.leftmiddle;
+                                                item.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (node7.InnerText == "leftbottom")
                                             {
@@ -263,7 +263,7 @@ namespace TSCreatePrintData
                                             }
                                             else if (node7.InnerText == "center")
                                             {
-                                                item.m_Haitikijun = HAITIKIJUN.centermiddle;
+                                                item.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (node7.InnerText == "centerbottom")
                                             {
@@ -275,7 +275,7 @@ namespace TSCreatePrintData
                                             }
                                             else if (node7.InnerText == "rightcenter")
                                             {
-                                                item.m_Haitikijun = HAITIKIJUN.rightmiddle;
+                                                item.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (node7.InnerText == "rightbottom")
                                             {
@@ -644,7 +644,7 @@ namespace TSCreatePrintData
                                             }
                                             else if (node7.InnerText == "leftcenter")
                                             {
-                                                item.m_Haitikijun = HAITIKIJUN.leftmiddle;
+                                                item.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (node7.InnerText == "leftbottom")
                                             {
@@ -656,7 +656,7 @@ namespace TSCreatePrintData
                                             }
                                             else if (node7.InnerText == "center")
                                             {
-                                                item.m_Haitikijun = HAITIKIJUN.centermiddle;
+                                                item.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (node7.InnerText == "centerbottom")
                                             {
@@ -668,7 +668,7 @@ namespace TSCreatePrintData
                                             }
                                             else if (node7.InnerText == "rightcenter")
                                             {
-                                                item.m_Haitikijun = HAITIKIJUN.rightmiddle;
+                                                item.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (node7.InnerText == "rightbottom")
                                             {

@@ -108,39 +108,39 @@ namespace TSCreatePrintData
                                             // for every figure type below.
                                             if (item.InnerText == "lefttop")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.レフトトップ;
+                                                lineData.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (item.InnerText == "leftcenter")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.レフトセンター;
+                                                lineData.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (item.InnerText == "leftbottom")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.レフトボトム;
+                                                lineData.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (item.InnerText == "centertop")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.センタートップ;
+                                                lineData.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (item.InnerText == "center")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.センタ;
+                                                lineData.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (item.InnerText == "centerbottom")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.センターボトム;
+                                                lineData.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (item.InnerText == "righttop")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.ライトトップ;
+                                                lineData.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (item.InnerText == "rightcenter")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.ライトセンター;
+                                                lineData.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (item.InnerText == "rightbottom")
                                             {
-                                                lineData.m_Haitikijun = HAITIKIJUN.ライトボトム;
+                                                lineData.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         case "Position":
@@ -220,39 +220,39 @@ namespace TSCreatePrintData
                                         case "Haitikijun":
                                             if (item.InnerText == "lefttop")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.レフトトップ;
+                                                rectData.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (item.InnerText == "leftcenter")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.レフトセンター;
+                                                rectData.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (item.InnerText == "leftbottom")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.レフトボトム;
+                                                rectData.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (item.InnerText == "centertop")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.センタートップ;
+                                                rectData.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (item.InnerText == "center")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.センタ;
+                                                rectData.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (item.InnerText == "centerbottom")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.センターボトム;
+                                                rectData.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (item.InnerText == "righttop")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.ライトトップ;
+                                                rectData.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (item.InnerText == "rightcenter")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.ライトセンター;
+                                                rectData.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (item.InnerText == "rightbottom")
                                             {
-                                                rectData.m_Haitikijun = HAITIKIJUN.ライトボトム;
+                                                rectData.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         case "Position":
@@ -307,39 +307,39 @@ namespace TSCreatePrintData
                                         case "Haitikijun":
                                             if (item.InnerText == "lefttop")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.レフトトップ;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (item.InnerText == "leftcenter")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.レフトセンター;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (item.InnerText == "leftbottom")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.レフトボトム;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (item.InnerText == "centertop")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.センタートップ;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (item.InnerText == "center")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.センタ;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (item.InnerText == "centerbottom")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.センターボトム;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (item.InnerText == "righttop")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.ライトトップ;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (item.InnerText == "rightcenter")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.ライトセンター;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (item.InnerText == "rightbottom")
                                             {
-                                                elipseData.m_Haitikijun = HAITIKIJUN.ライトボトム;
+                                                elipseData.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         case "DashStyle":
@@ -444,39 +444,39 @@ namespace TSCreatePrintData
                                         case "Haitikijun":
                                             if (item.InnerText == "lefttop")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.レフトトップ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (item.InnerText == "leftcenter")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.レフトセンター;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (item.InnerText == "leftbottom")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.レフトボトム;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (item.InnerText == "centertop")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.センタートップ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (item.InnerText == "center")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.センタ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (item.InnerText == "centerbottom")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.センターボトム;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (item.InnerText == "righttop")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.ライトトップ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (item.InnerText == "rightcenter")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.ライトセンター;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (item.InnerText == "rightbottom")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.ライトボトム;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         case "Position":
@@ -682,39 +682,39 @@ namespace TSCreatePrintData
                                         case "Haitikijun":
                                             if (item.InnerText == "lefttop")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.レフトトップ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (item.InnerText == "leftcenter")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.レフトセンター;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (item.InnerText == "leftbottom")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.レフトボトム;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (item.InnerText == "centertop")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.センタートップ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (item.InnerText == "center")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.センタ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (item.InnerText == "centerbottom")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.センターボトム;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (item.InnerText == "righttop")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.ライトトップ;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (item.InnerText == "rightcenter")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.ライトセンター;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (item.InnerText == "rightbottom")
                                             {
-                                                arrycharData.m_Haitikijun = HAITIKIJUN.ライトボトム;
+                                                arrycharData.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         case "Position":
@@ -885,39 +885,39 @@ namespace TSCreatePrintData
                                         case "Haitikijun":
                                             if (node.InnerText == "lefttop")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.レフトトップ;
+                                                tableData.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (node.InnerText == "leftcenter")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.レフトセンター;
+                                                tableData.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (node.InnerText == "leftbottom")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.レフトボトム;
+                                                tableData.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (node.InnerText == "centertop")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.センタートップ;
+                                                tableData.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (node.InnerText == "center")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.センタ;
+                                                tableData.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (node.InnerText == "centerbottom")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.センターボトム;
+                                                tableData.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (node.InnerText == "righttop")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.ライトトップ;
+                                                tableData.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (node.InnerText == "rightcenter")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.ライトセンター;
+                                                tableData.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (node.InnerText == "rightbottom")
                                             {
-                                                tableData.m_Haitikijun = HAITIKIJUN.ライトボトム;
+                                                tableData.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         case "Position":
@@ -1011,39 +1011,39 @@ namespace TSCreatePrintData
                                         case "Haitikijun":
                                             if (item.InnerText == "lefttop")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.レフトトップ;
+                                                picdata.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (item.InnerText == "leftcenter")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.レフトセンター;
+                                                picdata.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (item.InnerText == "leftbottom")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.レフトボトム;
+                                                picdata.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (item.InnerText == "centertop")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.センタートップ;
+                                                picdata.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (item.InnerText == "center")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.センタ;
+                                                picdata.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (item.InnerText == "centerbottom")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.センターボトム;
+                                                picdata.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (item.InnerText == "righttop")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.ライトトップ;
+                                                picdata.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (item.InnerText == "rightcenter")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.ライトセンター;
+                                                picdata.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (item.InnerText == "rightbottom")
                                             {
-                                                picdata.m_Haitikijun = HAITIKIJUN.ライトボトム;
+                                                picdata.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         case "Position":

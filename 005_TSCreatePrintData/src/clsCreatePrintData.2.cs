@@ -188,23 +188,23 @@ namespace TSCreatePrintData
                                                     // exactly. Any other spelling, including "LeftTop",
                                                     // rejects the item.
                                                     if (nod3.InnerText == "lefttop")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.LeftTop;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.lefttop;
                                                     else if (nod3.InnerText == "leftcenter")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.LeftCenter;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.leftcenter;
                                                     else if (nod3.InnerText == "leftbottom")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.LeftBottom;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.leftbottom;
                                                     else if (nod3.InnerText == "centertop")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.CenterTop;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.centertop;
                                                     else if (nod3.InnerText == "center")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.Center;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.center;
                                                     else if (nod3.InnerText == "centerbottom")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.CenterBottom;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.centerbottom;
                                                     else if (nod3.InnerText == "righttop")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.RightTop;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.righttop;
                                                     else if (nod3.InnerText == "rightcenter")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.RightCenter;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.rightcenter;
                                                     else if (nod3.InnerText == "rightbottom")
-                                                        objSen.m_Haitikijun = HAITIKIJUN.RightBottom;
+                                                        objSen.m_Haitikijun = HAITIKIJUN.rightbottom;
                                                     else
                                                         bVcFlag = false;
                                                 }
@@ -433,23 +433,23 @@ namespace TSCreatePrintData
                                             case "Haitikijun":
                                                 {
                                                     if (nod3.InnerText == "lefttop")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.LeftTop;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.lefttop;
                                                     else if (nod3.InnerText == "leftcenter")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.LeftCenter;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.leftcenter;
                                                     else if (nod3.InnerText == "leftbottom")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.LeftBottom;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.leftbottom;
                                                     else if (nod3.InnerText == "centertop")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.CenterTop;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.centertop;
                                                     else if (nod3.InnerText == "center")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.Center;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.center;
                                                     else if (nod3.InnerText == "centerbottom")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.CenterBottom;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.centerbottom;
                                                     else if (nod3.InnerText == "righttop")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.RightTop;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.righttop;
                                                     else if (nod3.InnerText == "rightcenter")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.RightCenter;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.rightcenter;
                                                     else if (nod3.InnerText == "rightbottom")
-                                                        objRect.m_Haitikijun = HAITIKIJUN.RightBottom;
+                                                        objRect.m_Haitikijun = HAITIKIJUN.rightbottom;
                                                     else
                                                         bSiFlag = false;
                                                 }
@@ -671,23 +671,23 @@ namespace TSCreatePrintData
                                             case "Haitikijun":
                                                 {
                                                     if (nod3.InnerText == "lefttop")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.LeftTop;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.lefttop;
                                                     else if (nod3.InnerText == "leftcenter")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.LeftCenter;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.leftcenter;
                                                     else if (nod3.InnerText == "leftbottom")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.LeftBottom;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.leftbottom;
                                                     else if (nod3.InnerText == "centertop")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.CenterTop;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.centertop;
                                                     else if (nod3.InnerText == "center")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.Center;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.center;
                                                     else if (nod3.InnerText == "centerbottom")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.CenterBottom;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.centerbottom;
                                                     else if (nod3.InnerText == "righttop")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.RightTop;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.righttop;
                                                     else if (nod3.InnerText == "rightcenter")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.RightCenter;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.rightcenter;
                                                     else if (nod3.InnerText == "rightbottom")
-                                                        objMaru.m_Haitikijun = HAITIKIJUN.RightBottom;
+                                                        objMaru.m_Haitikijun = HAITIKIJUN.rightbottom;
                                                     else
                                                         bMaFlag = false;
                                                 }
@@ -780,13 +780,13 @@ namespace TSCreatePrintData
                                                     // for the combination. Anything else rejects the
                                                     // item.
                                                     if (nod3.InnerText == "regular")
-                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.Regular;
+                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.regular;
                                                     else if (nod3.InnerText == "italic")
-                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.Italic;
+                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.italic;
                                                     else if (nod3.InnerText == "bold")
-                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.Bold;
+                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.bold;
                                                     else if (nod3.InnerText == "italic_bold")
-                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.Italic_Bold;
+                                                        objArryChar.m_FontStyle = FONTSTYLEMODE.italic_bold;
                                                     else
                                                         bMojiFlag = false;
                                                 }
@@ -876,11 +876,11 @@ namespace TSCreatePrintData
                                                     // "rotation" is the mode where Fontangle presumably
                                                     // applies. The angle is stored for every direction.
                                                     if (nod3.InnerText == "Hwrite")
-                                                        objArryChar.m_Fontdirection = FONTDIRECTIONMODE.Hzntl;
+                                                        objArryChar.m_Fontdirection = FONTDIRECTIONMODE.Hwrite;
                                                     else if (nod3.InnerText == "Vwrite")
-                                                        objArryChar.m_Fontdirection = FONTDIRECTIONMODE.Vertl;
+                                                        objArryChar.m_Fontdirection = FONTDIRECTIONMODE.Vwrite;
                                                     else if (nod3.InnerText == "rotation")
-                                                        objArryChar.m_Fontdirection = FONTDIRECTIONMODE.Rotation;
+                                                        objArryChar.m_Fontdirection = FONTDIRECTIONMODE.rotation;
                                                     else
                                                         bMojiFlag = false;
                                                 }
@@ -906,23 +906,23 @@ namespace TSCreatePrintData
                                             case "Haitikijun":
                                                 {
                                                     if (nod3.InnerText == "lefttop")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.LeftTop;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.lefttop;
                                                     else if (nod3.InnerText == "leftcenter")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.LeftCenter;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.leftcenter;
                                                     else if (nod3.InnerText == "leftbottom")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.LeftBottom;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.leftbottom;
                                                     else if (nod3.InnerText == "centertop")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.CenterTop;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.centertop;
                                                     else if (nod3.InnerText == "center")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.Center;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.center;
                                                     else if (nod3.InnerText == "centerbottom")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.CenterBottom;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.centerbottom;
                                                     else if (nod3.InnerText == "righttop")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.RightTop;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.righttop;
                                                     else if (nod3.InnerText == "rightcenter")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.RightCenter;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.rightcenter;
                                                     else if (nod3.InnerText == "rightbottom")
-                                                        objArryChar.m_Haitikijun = HAITIKIJUN.RightBottom;
+                                                        objArryChar.m_Haitikijun = HAITIKIJUN.rightbottom;
                                                     else
                                                         bMojiFlag = false;
                                                 }
@@ -1108,13 +1108,13 @@ namespace TSCreatePrintData
                                                     // leaves the default style and does not reject the
                                                     // item.
                                                     if (nod3.InnerText == "regular")
-                                                        objil.m_FontStyle = FONTSTYLEMODE.Regular;
+                                                        objil.m_FontStyle = FONTSTYLEMODE.regular;
                                                     else if (nod3.InnerText == "italic")
-                                                        objil.m_FontStyle = FONTSTYLEMODE.Italic;
+                                                        objil.m_FontStyle = FONTSTYLEMODE.italic;
                                                     else if (nod3.InnerText == "bold")
-                                                        objil.m_FontStyle = FONTSTYLEMODE.Bold;
+                                                        objil.m_FontStyle = FONTSTYLEMODE.bold;
                                                     else if (nod3.InnerText == "italic_bold")
-                                                        objil.m_FontStyle = FONTSTYLEMODE.Italic_Bold;
+                                                        objil.m_FontStyle = FONTSTYLEMODE.italic_bold;
                                                 }
                                                 break;
 
@@ -1185,11 +1185,11 @@ namespace TSCreatePrintData
                                             case "Fontdirection":
                                                 {
                                                     if (nod3.InnerText == "Hwrite")
-                                                        objil.m_Fontdirection = FONTDIRECTIONMODE.Hzntl;
+                                                        objil.m_Fontdirection = FONTDIRECTIONMODE.Hwrite;
                                                     else if (nod3.InnerText == "Vwrite")
-                                                        objil.m_Fontdirection = FONTDIRECTIONMODE.Vertl;
+                                                        objil.m_Fontdirection = FONTDIRECTIONMODE.Vwrite;
                                                     else if (nod3.InnerText == "rotation")
-                                                        objil.m_Fontdirection = FONTDIRECTIONMODE.Rotation;
+                                                        objil.m_Fontdirection = FONTDIRECTIONMODE.rotation;
                                                 }
                                                 break;
 
@@ -1209,23 +1209,23 @@ namespace TSCreatePrintData
                                             case "Haitikijun":
                                                 {
                                                     if (nod3.InnerText == "lefttop")
-                                                        objil.m_Haitikijun = HAITIKIJUN.LeftTop;
+                                                        objil.m_Haitikijun = HAITIKIJUN.lefttop;
                                                     else if (nod3.InnerText == "leftcenter")
-                                                        objil.m_Haitikijun = HAITIKIJUN.LeftCenter;
+                                                        objil.m_Haitikijun = HAITIKIJUN.leftcenter;
                                                     else if (nod3.InnerText == "leftbottom")
-                                                        objil.m_Haitikijun = HAITIKIJUN.LeftBottom;
+                                                        objil.m_Haitikijun = HAITIKIJUN.leftbottom;
                                                     else if (nod3.InnerText == "centertop")
-                                                        objil.m_Haitikijun = HAITIKIJUN.CenterTop;
+                                                        objil.m_Haitikijun = HAITIKIJUN.centertop;
                                                     else if (nod3.InnerText == "center")
-                                                        objil.m_Haitikijun = HAITIKIJUN.Center;
+                                                        objil.m_Haitikijun = HAITIKIJUN.center;
                                                     else if (nod3.InnerText == "centerbottom")
-                                                        objil.m_Haitikijun = HAITIKIJUN.CenterBottom;
+                                                        objil.m_Haitikijun = HAITIKIJUN.centerbottom;
                                                     else if (nod3.InnerText == "righttop")
-                                                        objil.m_Haitikijun = HAITIKIJUN.RightTop;
+                                                        objil.m_Haitikijun = HAITIKIJUN.righttop;
                                                     else if (nod3.InnerText == "rightcenter")
-                                                        objil.m_Haitikijun = HAITIKIJUN.RightCenter;
+                                                        objil.m_Haitikijun = HAITIKIJUN.rightcenter;
                                                     else if (nod3.InnerText == "rightbottom")
-                                                        objil.m_Haitikijun = HAITIKIJUN.RightBottom;
+                                                        objil.m_Haitikijun = HAITIKIJUN.rightbottom;
                                                 }
                                                 break;
 
@@ -1801,23 +1801,23 @@ namespace TSCreatePrintData
                                             case "Haitikijun":
                                                 {
                                                     if (nod3.InnerText == "lefttop")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.LeftTop;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.lefttop;
                                                     else if (nod3.InnerText == "leftcenter")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.LeftCenter;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.leftcenter;
                                                     else if (nod3.InnerText == "leftbottom")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.LeftBottom;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.leftbottom;
                                                     else if (nod3.InnerText == "centertop")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.CenterTop;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.centertop;
                                                     else if (nod3.InnerText == "center")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.Center;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.center;
                                                     else if (nod3.InnerText == "centerbottom")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.CenterBottom;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.centerbottom;
                                                     else if (nod3.InnerText == "righttop")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.RightTop;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.righttop;
                                                     else if (nod3.InnerText == "rightcenter")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.RightCenter;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.rightcenter;
                                                     else if (nod3.InnerText == "rightbottom")
-                                                        objHyou.m_Haitikijun = HAITIKIJUN.RightBottom;
+                                                        objHyou.m_Haitikijun = HAITIKIJUN.rightbottom;
                                                     else
                                                         bHyFlag = false;
                                                 }
@@ -1947,11 +1947,11 @@ namespace TSCreatePrintData
                                                     // mode that triggers the size fitting under
                                                     // Position.
                                                     if (nod3.InnerText == "regular")
-                                                        objPicChar.m_ImagePaintmode = IMGPAINTMODE.Maisuu;
+                                                        objPicChar.m_ImagePaintmode = IMGPAINTMODE.regular;
                                                     else if (nod3.InnerText == "gridpaint")
-                                                        objPicChar.m_ImagePaintmode = IMGPAINTMODE.Gridpaint;
+                                                        objPicChar.m_ImagePaintmode = IMGPAINTMODE.gridpaint;
                                                     else if (nod3.InnerText == "formpaint")
-                                                        objPicChar.m_ImagePaintmode = IMGPAINTMODE.Formpaint;
+                                                        objPicChar.m_ImagePaintmode = IMGPAINTMODE.formpaint;
                                                     else
                                                         bChaFlag = false;
                                                 }
@@ -1962,9 +1962,9 @@ namespace TSCreatePrintData
                                             case "ImageDispmode":
                                                 {
                                                     if (nod3.InnerText == "normal")
-                                                        objPicChar.m_ImageDispmode = IMGDISPMODE.Normaltyp;
+                                                        objPicChar.m_ImageDispmode = IMGDISPMODE.normal;
                                                     else if (nod3.InnerText == "stretch")
-                                                        objPicChar.m_ImageDispmode = IMGDISPMODE.Stretch;
+                                                        objPicChar.m_ImageDispmode = IMGDISPMODE.stretch;
                                                     else
                                                         bChaFlag = false;
                                                 }
@@ -2034,23 +2034,23 @@ namespace TSCreatePrintData
                                             case "Haitikijun":
                                                 {
                                                     if (nod3.InnerText == "lefttop")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.LeftTop;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.lefttop;
                                                     else if (nod3.InnerText == "leftcenter")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.LeftCenter;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.leftcenter;
                                                     else if (nod3.InnerText == "leftbottom")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.LeftBottom;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.leftbottom;
                                                     else if (nod3.InnerText == "centertop")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.CenterTop;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.centertop;
                                                     else if (nod3.InnerText == "center")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.Center;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.center;
                                                     else if (nod3.InnerText == "centerbottom")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.CenterBottom;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.centerbottom;
                                                     else if (nod3.InnerText == "righttop")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.RightTop;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.righttop;
                                                     else if (nod3.InnerText == "rightcenter")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.RightCenter;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.rightcenter;
                                                     else if (nod3.InnerText == "rightbottom")
-                                                        objPicChar.m_Haitikijun = HAITIKIJUN.RightBottom;
+                                                        objPicChar.m_Haitikijun = HAITIKIJUN.rightbottom;
                                                     else
                                                         bChaFlag = false;
                                                 }
@@ -2090,7 +2090,7 @@ namespace TSCreatePrintData
 
                                                             //Tempフォルダにファイルがあり塗り方が通常の場合
                                                             if (File.Exists(ProductPath + "\\Temp\\" + objPicChar.m_FileName) &&
-                                                                 objPicChar.m_ImagePaintmode == IMGPAINTMODE.Maisuu)
+                                                                 objPicChar.m_ImagePaintmode == IMGPAINTMODE.regular)
                                                             {
                                                                 //画像のサイズを取得する
 

@@ -82,7 +82,7 @@ namespace TSCreatePrintData
                                 if(row <= 6) tempCell.m_Row = row;
                                 else tempCell.m_Row = row - 6;
 
-                                tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                 tempCell.m_FntStyle = FontStyle.Regular;
                                 this.lstTableData.Add(tempCell);
                                 break;
@@ -94,7 +94,7 @@ namespace TSCreatePrintData
                                 if(row <= 6) tempCell.m_Row = row;
                                 else tempCell.m_Row = row - 6;
 
-                                tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_RIGHT;
+                                tempCell.m_Alignmet = FONTPOSITIONMODE.far;
                                 tempCell.m_FntStyle = FontStyle.Regular;
                                 this.lstTableData.Add(tempCell);
 
@@ -108,14 +108,14 @@ namespace TSCreatePrintData
                                         tempCell.m_Value = "㎡";
                                         tempCell.m_Col = 3;
                                         tempCell.m_Row = row;
-                                        tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                        tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                         tempCell.m_FntStyle = FontStyle.Regular;
                                     }
                                     else{
                                         tempCell.m_Value = "㎡";
                                         tempCell.m_Col = 8;
                                         tempCell.m_Row = row - 6;
-                                        tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                        tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                         tempCell.m_FntStyle = FontStyle.Regular;
                                     }
                                     this.lstTableData.Add(tempCell);
@@ -129,7 +129,7 @@ namespace TSCreatePrintData
                                 if (row <= 6) tempCell.m_Row = row;
                                 else tempCell.m_Row = row - 6;
 
-                                tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_RIGHT;
+                                tempCell.m_Alignmet = FONTPOSITIONMODE.far;
                                 tempCell.m_FntStyle = FontStyle.Regular;
                                 this.lstTableData.Add(tempCell);
 
@@ -141,14 +141,14 @@ namespace TSCreatePrintData
                                         tempCell.m_Value = "坪";
                                         tempCell.m_Col = 5;
                                         tempCell.m_Row = row;
-                                        tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                        tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                         tempCell.m_FntStyle = FontStyle.Regular;
                                     }
                                     else{
                                         tempCell.m_Value = "坪";
                                         tempCell.m_Col = 10;
                                         tempCell.m_Row = row - 6;
-                                        tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                        tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                         tempCell.m_FntStyle = FontStyle.Regular;
                                     }
                                     this.lstTableData.Add(tempCell);
@@ -211,7 +211,7 @@ namespace TSCreatePrintData
                                 // left-aligned.
                                 tempCell.m_Col = 1;
                                 tempCell.m_Row = row;
-                                tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                 tempCell.m_FntStyle = FontStyle.Regular;
                                 this.lstTableData.Add(tempCell);
                                 break;
@@ -219,7 +219,7 @@ namespace TSCreatePrintData
                                 tempCell.m_Value = reccell.InnerText;
                                 tempCell.m_Col = 2;
                                 tempCell.m_Row = row;
-                                tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                 tempCell.m_FntStyle = FontStyle.Regular;
                                 this.lstTableData.Add(tempCell);
                                 break;
@@ -355,7 +355,7 @@ namespace TSCreatePrintData
                                     // not catch it. A KwData element without an attr attribute
                                     // fails earlier, at the Value access.
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -364,7 +364,7 @@ namespace TSCreatePrintData
                                     tempCell.m_Row = row + 1;
                                     tempCell.m_Col = 2;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -373,7 +373,7 @@ namespace TSCreatePrintData
                                     tempCell.m_Row = row + 1;
                                     tempCell.m_Col = 3;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -382,7 +382,7 @@ namespace TSCreatePrintData
                                     tempCell.m_Row = row + 1;
                                     tempCell.m_Col = 4;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -391,7 +391,7 @@ namespace TSCreatePrintData
                                     tempCell.m_Row = row + 1;
                                     tempCell.m_Col = 5;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -403,7 +403,7 @@ namespace TSCreatePrintData
                                     // Amounts are right-aligned so their digits line up. Numbers,
                                     // quantities and units are centred, and text columns are
                                     // left-aligned.
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_RIGHT;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.far;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -412,7 +412,7 @@ namespace TSCreatePrintData
                                     tempCell.m_Row = row + 1;
                                     tempCell.m_Col = 7;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -520,7 +520,7 @@ namespace TSCreatePrintData
                                     }
                                     tempCell.m_Col = 1;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -582,7 +582,7 @@ namespace TSCreatePrintData
                                     }
                                     tempCell.m_Col = 2;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                     // In the footer the name column is centred and bold. Body rows
                                     // print it left-aligned and regular.
                                     tempCell.m_FntStyle = FontStyle.Bold;
@@ -645,7 +645,7 @@ namespace TSCreatePrintData
                                     }
                                     tempCell.m_Col = 3;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -706,7 +706,7 @@ namespace TSCreatePrintData
                                     }
                                     tempCell.m_Col = 4;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -767,7 +767,7 @@ namespace TSCreatePrintData
                                     }
                                     tempCell.m_Col = 5;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_CENTER;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.center;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -828,7 +828,7 @@ namespace TSCreatePrintData
                                     }
                                     tempCell.m_Col = 6;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_RIGHT;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.far;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;
@@ -889,7 +889,7 @@ namespace TSCreatePrintData
                                     }
                                     tempCell.m_Col = 7;
                                     tempCell.m_Attr = int.Parse(attrattr.Value);
-                                    tempCell.m_Alignmet = FONTPOSITIONMODE.TOP_LEFT;
+                                    tempCell.m_Alignmet = FONTPOSITIONMODE.near;
                                     tempCell.m_FntStyle = FontStyle.Regular;
                                     this.lstTableData.Add(tempCell);
                                     break;

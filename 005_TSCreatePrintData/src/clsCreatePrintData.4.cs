@@ -106,7 +106,7 @@ namespace TSCreatePrintData
                                         // The line's attr is kept on every cell, so later drawing
                                         // can still tell which kind of line the cell came from.
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_CENTER;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.center;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //型番
                                         lstTableDataWork.Add(cTableDataWork);
@@ -118,7 +118,7 @@ namespace TSCreatePrintData
                                         cTableDataWork.m_Row = i + 1;
                                         cTableDataWork.m_Col = 2;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.BASE_LEFT;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.near;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //品名
                                         lstTableDataWork.Add(cTableDataWork);
@@ -129,7 +129,7 @@ namespace TSCreatePrintData
                                         cTableDataWork.m_Row = i + 1;
                                         cTableDataWork.m_Col = 3;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.BASE_LEFT;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.near;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //仕様・寸法
                                         lstTableDataWork.Add(cTableDataWork);
@@ -139,7 +139,7 @@ namespace TSCreatePrintData
                                         cTableDataWork.m_Row = i + 1;
                                         cTableDataWork.m_Col = 4;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_CENTER;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.center;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //数量
                                         lstTableDataWork.Add(cTableDataWork);
@@ -149,7 +149,7 @@ namespace TSCreatePrintData
                                         cTableDataWork.m_Row = i + 1;
                                         cTableDataWork.m_Col = 5;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_CENTER;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.center;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //単位
                                         lstTableDataWork.Add(cTableDataWork);
@@ -161,7 +161,7 @@ namespace TSCreatePrintData
                                         cTableDataWork.m_Row = i + 1;
                                         cTableDataWork.m_Col = 6;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_RIGHT;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.far;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //金額
                                         lstTableDataWork.Add(cTableDataWork);
@@ -171,7 +171,7 @@ namespace TSCreatePrintData
                                         cTableDataWork.m_Row = i + 1;
                                         cTableDataWork.m_Col = 7;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.BASE_LEFT;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.near;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //備考
                                         lstTableDataWork.Add(cTableDataWork);
@@ -293,7 +293,7 @@ namespace TSCreatePrintData
                                         // lines there were.
                                         cTableDataWork.m_Col = 1;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_CENTER;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.center;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //型番
                                         lstTableDataWork.Add(cTableDataWork);
@@ -358,7 +358,7 @@ namespace TSCreatePrintData
                                         // Bottom-row names are centred and bold, unlike ordinary
                                         // rows. The other columns keep the same alignment and
                                         // style as in the first pass.
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_CENTER;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.center;
                                         cTableDataWork.m_FntStyle = FontStyle.Bold;
                                         //品名
                                         lstTableDataWork.Add(cTableDataWork);
@@ -421,7 +421,7 @@ namespace TSCreatePrintData
                                         }
                                         cTableDataWork.m_Col = 3;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.BASE_LEFT;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.near;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //仕様・寸法
                                         lstTableDataWork.Add(cTableDataWork);
@@ -483,7 +483,7 @@ namespace TSCreatePrintData
                                         }
                                         cTableDataWork.m_Col = 4;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_CENTER;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.center;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //数量
                                         lstTableDataWork.Add(cTableDataWork);
@@ -545,7 +545,7 @@ namespace TSCreatePrintData
                                         }
                                         cTableDataWork.m_Col = 5;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_CENTER;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.center;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //単位
                                         lstTableDataWork.Add(cTableDataWork);
@@ -607,7 +607,7 @@ namespace TSCreatePrintData
                                         }
                                         cTableDataWork.m_Col = 6;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.MID_RIGHT;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.far;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //金額
                                         lstTableDataWork.Add(cTableDataWork);
@@ -669,7 +669,7 @@ namespace TSCreatePrintData
                                         }
                                         cTableDataWork.m_Col = 7;
                                         cTableDataWork.m_Attr = int.Parse(nodeAttribute.Value);
-                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.BASE_LEFT;
+                                        cTableDataWork.m_Alignmet = FONTPOSITIONMODE.near;
                                         cTableDataWork.m_FntStyle = FontStyle.Regular;
                                         //備考
                                         lstTableDataWork.Add(cTableDataWork);

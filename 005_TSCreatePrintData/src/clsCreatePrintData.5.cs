@@ -123,31 +123,31 @@ namespace TSCreatePrintData
                             // numbering mode as it was.
                             if (sbIniValue.ToString() == "0")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.NONE;//0:非表示
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.nothing;//0:非表示
                             }
                             else if (sbIniValue.ToString() == "1")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.PAGE;//1:頁
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumonly;//1:頁
                             }
                             else if (sbIniValue.ToString() == "2")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.SLASH;//2:頁/総頁
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumandallnum;//2:頁/総頁
                             }
                             else if (sbIniValue.ToString() == "3")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.HIPHEN;//3:-頁-
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.rightpagenumonly;//3:-頁-
                             }
                             else if (sbIniValue.ToString() == "4")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.DASH;//4:頁-
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.rightpagenumandallnum;//4:頁-
                             }
                             else if (sbIniValue.ToString() == "5")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.AKI_KARI_P;//5:空ページ考慮(p.)
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.leftpagenumonly;//5:空ページ考慮(p.)
                             }
                             else if (sbIniValue.ToString() == "6")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.AKI_KARI;//6:空ページ考慮(頁)
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.leftpagenumandallnum;//6:空ページ考慮(頁)
                             }
                         }
                     }
@@ -470,7 +470,7 @@ namespace TSCreatePrintData
                                     // non-numeric attr stops the method here with a
                                     // FormatException.
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleCenter;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.center;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -509,12 +509,12 @@ namespace TSCreatePrintData
 
                                     cLTableDt.m_Col = 2;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleLeft;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.near;
                                     // Total rows (9, 7 and 8) are centred, and together with the
                                     // attr 6 heading rows they are printed in bold.
                                     if (UtDataAttr1.Value == "9" || UtDataAttr1.Value == "7" || UtDataAttr1.Value == "8")
                                     {
-                                        cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleCenter;
+                                        cLTableDt.m_Alignmet = FONTPOSITIONMODE.center;
                                     }
                                     if (UtDataAttr1.Value == "6" || UtDataAttr1.Value == "9" || UtDataAttr1.Value == "7" || UtDataAttr1.Value == "8")
                                     {
@@ -550,7 +550,7 @@ namespace TSCreatePrintData
                                     }
                                     cLTableDt.m_Col = 3;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleLeft;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.near;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -593,7 +593,7 @@ namespace TSCreatePrintData
                                     }
                                     cLTableDt.m_Col = 4;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -622,7 +622,7 @@ namespace TSCreatePrintData
                                     }
                                     cLTableDt.m_Col = 5;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleCenter;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.center;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -662,7 +662,7 @@ namespace TSCreatePrintData
                                     // print.
                                     cLTableDt.m_Col = 6;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -696,7 +696,7 @@ namespace TSCreatePrintData
 
                                     cLTableDt.m_Col = 6;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -730,7 +730,7 @@ namespace TSCreatePrintData
 
                                     cLTableDt.m_Col = 6;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -779,7 +779,7 @@ namespace TSCreatePrintData
                                         cLTableDt.m_Col = 5;
                                     }
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -826,7 +826,7 @@ namespace TSCreatePrintData
                                     }
 
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -857,7 +857,7 @@ namespace TSCreatePrintData
                                     // type 1.
                                     cLTableDt.m_Col = 7;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -891,7 +891,7 @@ namespace TSCreatePrintData
                                     }
                                     cLTableDt.m_Col = 8;
                                     cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleLeft;
+                                    cLTableDt.m_Alignmet = FONTPOSITIONMODE.near;
                                     cLTableDt.m_FntStyle = FontStyle.Regular;
                                     lstTableData.Add(cLTableDt);
 
@@ -1005,7 +1005,7 @@ namespace TSCreatePrintData
 
                                             cLTableDt.m_Col = 1;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleCenter;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.center;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1054,7 +1054,7 @@ namespace TSCreatePrintData
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
                                             // Adjustment names are always centred and bold, unlike
                                             // the detail rows.
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleCenter;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.center;
                                             cLTableDt.m_FntStyle = FontStyle.Bold;
                                             lstTableData.Add(cLTableDt);
 
@@ -1097,7 +1097,7 @@ namespace TSCreatePrintData
 
                                             cLTableDt.m_Col = 3;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleLeft;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.near;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1142,7 +1142,7 @@ namespace TSCreatePrintData
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
                                             // In this pass the quantity is centred, while the
                                             // first pass aligns it right.
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleCenter;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.center;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1185,7 +1185,7 @@ namespace TSCreatePrintData
 
                                             cLTableDt.m_Col = 5;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleCenter;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.center;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1228,7 +1228,7 @@ namespace TSCreatePrintData
 
                                             cLTableDt.m_Col = 6;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1273,7 +1273,7 @@ namespace TSCreatePrintData
                                             // goes to column 7 here, not column 6.
                                             cLTableDt.m_Col = 7;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1327,7 +1327,7 @@ namespace TSCreatePrintData
 
                                             cLTableDt.m_Col = 6;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1391,7 +1391,7 @@ namespace TSCreatePrintData
 
 
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1436,7 +1436,7 @@ namespace TSCreatePrintData
                                             // pass.
                                             cLTableDt.m_Col = 7;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1480,7 +1480,7 @@ namespace TSCreatePrintData
 
                                             cLTableDt.m_Col = 7;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleRight;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.far;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 
@@ -1528,7 +1528,7 @@ namespace TSCreatePrintData
                                             }
                                             cLTableDt.m_Col = 8;
                                             cLTableDt.m_Attr = Convert.ToInt32(UtDataAttr1.Value);
-                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.MiddleLeft;
+                                            cLTableDt.m_Alignmet = FONTPOSITIONMODE.near;
                                             cLTableDt.m_FntStyle = FontStyle.Regular;
                                             lstTableData.Add(cLTableDt);
 

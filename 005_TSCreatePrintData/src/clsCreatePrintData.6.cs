@@ -57,7 +57,7 @@ namespace TSCreatePrintData
                     BribeRio.clsDirectory clsDirObjectFolder = new BribeRio.clsDirectory();
                     // The INI path is this folder plus \Master\PrintMaster.ini. Each read below
                     // falls back to "0" when the key is missing.
-                    string stfDirNameFoldFolder = clsDirObjectFolder.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.FolderDiv.AppDataDiv);
+                    string stfDirNameFoldFolder = clsDirObjectFolder.GetAppDataInstallDirectory(10);
 
                     StringBuilder stbGetTanka = new StringBuilder(1024);
                     // Only the exact text "1" turns unit prices on. A missing key, "0", or any
@@ -104,7 +104,7 @@ namespace TSCreatePrintData
                             BribeRio.clsDirectory clsDirObject = new BribeRio.clsDirectory();
                             // The same folder is looked up again for each matching table. It gives
                             // the same INI path as the first lookup.
-                            string stfDirNameFold = clsDirObject.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.FolderDiv.AppDataDiv);
+                            string stfDirNameFold = clsDirObject.GetAppDataInstallDirectory(10);
 
                             StringBuilder stbPageKirikae = new StringBuilder(1024);
                             // The default "0" means page changes are on when the key is missing.
@@ -131,31 +131,31 @@ namespace TSCreatePrintData
                             // position unchanged.
                             if (stb.ToString() == "0")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.RB;
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.nothing;
                             }
                             else if (stb.ToString() == "1")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.LB;
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumonly;
                             }
                             else if (stb.ToString() == "2")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.LT;
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumandallnum;
                             }
                             else if (stb.ToString() == "3")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.N;
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.rightpagenumonly;
                             }
                             else if (stb.ToString() == "4")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.RT;
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.rightpagenumandallnum;
                             }
                             else if (stb.ToString() == "5")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.L;
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.leftpagenumonly;
                             }
                             else if (stb.ToString() == "6")
                             {
-                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.R;
+                                cTable.m_SetPageNumDisp = clsFigure.PAGENUM.leftpagenumandallnum;
                             }
                         }
                     }
@@ -292,7 +292,7 @@ namespace TSCreatePrintData
                                             // attr must be integer text. Something like "1a"
                                             // throws FormatException here.
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.center;
                                             if (attr.Value == "6")
                                             {
                                                 cell.m_FntStyle = System.Drawing.FontStyle.Bold;
@@ -339,12 +339,12 @@ namespace TSCreatePrintData
 
                                             cell.m_Col = 2;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.near;
                                             // The centering is set after the default LEFT above,
                                             // so this order must stay as it is.
                                             if (attr.Value == "9" || attr.Value == "7" || attr.Value == "8")
                                             {
-                                                cell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                                cell.m_Alignmet = FONTPOSITIONMODE.center;
                                             }
                                             if (attr.Value == "6" || attr.Value == "9" || attr.Value == "7" || attr.Value == "8")
                                             {
@@ -390,7 +390,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 3;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.near;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -439,7 +439,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 4;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -475,7 +475,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 5;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.center;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
                                             #endregion
 
@@ -521,7 +521,7 @@ namespace TSCreatePrintData
                                             // separate cell with the same row and column.
                                             cell.m_Col = 6;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -564,7 +564,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 6;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -607,7 +607,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 6;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -654,7 +654,7 @@ namespace TSCreatePrintData
                                                 cell.m_Col = 5;
                                             }
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -701,7 +701,7 @@ namespace TSCreatePrintData
                                                 cell.m_Col = 4;
                                             }
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -739,7 +739,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 7;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -780,7 +780,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 8;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.near;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -898,7 +898,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 1;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.center;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -958,7 +958,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 2;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.center;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Bold;
 
                                             #endregion
@@ -1017,7 +1017,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 3;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.near;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -1077,7 +1077,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 4;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.center;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -1136,7 +1136,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 5;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.center;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -1197,7 +1197,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 6;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
                                             #endregion
 
@@ -1256,7 +1256,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 7;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
                                             #endregion
 
@@ -1319,7 +1319,7 @@ namespace TSCreatePrintData
                                             // UtArariRitu stays in column 6, right-aligned.
                                             cell.m_Col = 6;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -1389,7 +1389,7 @@ namespace TSCreatePrintData
                                                 cell.m_Col = 5;
                                             }
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -1449,7 +1449,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 7;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
                                             #endregion
 
@@ -1508,7 +1508,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 7;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.far;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion
@@ -1569,7 +1569,7 @@ namespace TSCreatePrintData
                                             #region "（列・属性・水平位置・書体継承）"
                                             cell.m_Col = 8;
                                             cell.m_Attr = Int32.Parse(attr.Value);
-                                            cell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cell.m_Alignmet = FONTPOSITIONMODE.near;
                                             cell.m_FntStyle = System.Drawing.FontStyle.Regular;
 
                                             #endregion

@@ -319,7 +319,7 @@ namespace TSCreatePrintData
                             subDirectory = new BribeRio.clsDirectory();
                             subPath = subDirectory.GetAppDataInstallDirectory(10);
 
-                            Table.m_SetPageNumDisp = clsFigure.PAGENUM.ヘッダ左右付見積書;
+                            Table.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumandallnum;
                         }
                     }
 
@@ -413,7 +413,7 @@ namespace TSCreatePrintData
                                         }
                                         dataCell.m_Col = 1;
                                         dataCell.m_Attr = int.Parse(attr.Value);
-                                        dataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                        dataCell.m_Alignmet = FONTPOSITIONMODE.center;
 
                                         lstTableData.Add(dataCell);
                                         break;
@@ -439,10 +439,10 @@ namespace TSCreatePrintData
                                         }
                                         dataCell.m_Col = 2;
                                         dataCell.m_Attr = int.Parse(attr.Value);
-                                        dataCell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                        dataCell.m_Alignmet = FONTPOSITIONMODE.near;
                                         if (attr.Value == "7")
                                         {
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.center;
                                         }
                                         lstTableData.Add(dataCell);
                                         break;
@@ -459,7 +459,7 @@ namespace TSCreatePrintData
                                         }
                                         dataCell.m_Col = 3;
                                         dataCell.m_Attr = int.Parse(attr.Value);
-                                        dataCell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                        dataCell.m_Alignmet = FONTPOSITIONMODE.near;
                                         lstTableData.Add(dataCell);
                                         break;
                                     case "UtOrderVolume":
@@ -483,7 +483,7 @@ namespace TSCreatePrintData
                                         }
                                         dataCell.m_Col = 4;
                                         dataCell.m_Attr = int.Parse(attr.Value);
-                                        dataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                        dataCell.m_Alignmet = FONTPOSITIONMODE.far;
 
                                         lstTableData.Add(dataCell);
                                         break;
@@ -500,7 +500,7 @@ namespace TSCreatePrintData
                                         }
                                         dataCell.m_Col = 5;
                                         dataCell.m_Attr = int.Parse(attr.Value);
-                                        dataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                        dataCell.m_Alignmet = FONTPOSITIONMODE.center;
 
                                         lstTableData.Add(dataCell);
                                         break;
@@ -517,7 +517,7 @@ namespace TSCreatePrintData
                                         }
                                         dataCell.m_Col = 6;
                                         dataCell.m_Attr = int.Parse(attr.Value);
-                                        dataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                        dataCell.m_Alignmet = FONTPOSITIONMODE.far;
 
                                         lstTableData.Add(dataCell);
                                         break;
@@ -535,7 +535,7 @@ namespace TSCreatePrintData
                                         
                                         dataCell.m_Col = 7;
                                         dataCell.m_Attr = int.Parse(attr.Value);
-                                        dataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                        dataCell.m_Alignmet = FONTPOSITIONMODE.far;
 
                                         lstTableData.Add(dataCell);
                                         break;
@@ -644,7 +644,7 @@ namespace TSCreatePrintData
                                             }
                                             dataCell.m_Col = 1;
                                             dataCell.m_Attr = int.Parse(attr.Value);
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.center;
 
                                             lstTableData.Add(dataCell);
                                             break;
@@ -676,7 +676,7 @@ namespace TSCreatePrintData
                                             }
                                             dataCell.m_Col = 2;
                                             dataCell.m_Attr = int.Parse(attr.Value);
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.center;
 
                                             lstTableData.Add(dataCell);
                                             break;
@@ -705,7 +705,7 @@ namespace TSCreatePrintData
                                             }
                                             dataCell.m_Col = 3;
                                             dataCell.m_Attr = int.Parse(attr.Value);
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.near;
 
                                             lstTableData.Add(dataCell);
                                             break;
@@ -734,7 +734,7 @@ namespace TSCreatePrintData
                                             }
                                             dataCell.m_Col = 4;
                                             dataCell.m_Attr = int.Parse(attr.Value);
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.center;
 
                                             lstTableData.Add(dataCell);
                                             break;
@@ -763,7 +763,7 @@ namespace TSCreatePrintData
                                             }
                                             dataCell.m_Col = 5;
                                             dataCell.m_Attr = int.Parse(attr.Value);
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.center;
 
                                             lstTableData.Add(dataCell);
                                             break;
@@ -792,7 +792,7 @@ namespace TSCreatePrintData
                                             }
                                             dataCell.m_Col = 6;
                                             dataCell.m_Attr = int.Parse(attr.Value);
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.far;
 
                                             lstTableData.Add(dataCell);
                                             break;
@@ -821,7 +821,7 @@ namespace TSCreatePrintData
                                             }
                                             dataCell.m_Col = 7;
                                             dataCell.m_Attr = int.Parse(attr.Value);
-                                            dataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            dataCell.m_Alignmet = FONTPOSITIONMODE.far;
 
                                             lstTableData.Add(dataCell);
                                             break;

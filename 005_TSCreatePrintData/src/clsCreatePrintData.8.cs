@@ -95,7 +95,7 @@ namespace TSCreatePrintData
                             DtclsFigure = (clsTable)lstFigure[i];
                             cDir = new clsDirectory();
                             strDirectory = cDir.GetAppDataInstallDirectory(10);
-                            DtclsFigure.m_SetPageNumDisp = clsFigure.PAGENUM.DETAIL;
+                            DtclsFigure.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumandallnum;
                         }
                     }
                     // データから設定した行の最大数分ループし、行を設定する。
@@ -215,7 +215,7 @@ namespace TSCreatePrintData
                                             // throws. The same rule applies to every cell built
                                             // below.
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtName"):
@@ -230,12 +230,12 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 2;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.near;
 
                                             //「部内控除○」の場合、中央
                                             if ("7" == xmlAttributeTable.Value) //"中央";
                                             {
-                                                cTableDataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                                cTableDataCell.m_Alignmet = FONTPOSITIONMODE.center;
                                             }
 
                                             lstTableDataWork.Add(cTableDataCell);
@@ -252,7 +252,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 3;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.near;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtOrderVolume"):
@@ -274,7 +274,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 4;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtVolumeUnit"):
@@ -289,7 +289,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 5;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtTanka_Order"):
@@ -304,7 +304,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 6;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtMitumori_Order"):
@@ -319,7 +319,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 7;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                     }
@@ -426,7 +426,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 1;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtName"):
@@ -458,7 +458,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 2;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;//2010/12/20 サイトにより変更
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.center;//2010/12/20 サイトにより変更
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtSiyouString"):
@@ -485,7 +485,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 3;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.LEFT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.near;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtOrderVolume"):
@@ -512,7 +512,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 4;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtVolumeUnit"):
@@ -539,7 +539,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 5;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.CENTER;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtTanka_Order"):
@@ -566,7 +566,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 6;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                         case ("UtMitumori_Order"):
@@ -593,7 +593,7 @@ namespace TSCreatePrintData
                                             }
                                             cTableDataCell.m_Col = 7;
                                             cTableDataCell.m_Attr = Int32.Parse(xmlAttributeTable.Value);
-                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.RIGHT;
+                                            cTableDataCell.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableDataWork.Add(cTableDataCell);
                                             break;
                                     }

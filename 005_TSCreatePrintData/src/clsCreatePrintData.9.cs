@@ -15,38 +15,8 @@ namespace TSCreatePrintData
     /// set lstFigure before calling ReadJiltukoyosanRendoData, and read back lstTableData,
     /// m_RowMax, m_SpecialRowCount, m_TankaVisible, the output date and the project name.
     /// </summary>
-    public class clsCreatePrintData
+    public partial class clsCreatePrintData
     {
-        #region フィールド変数
-
-        public int m_RowMax; //表のデータ最大行数
-        public int m_SpecialRowCount; //利益、利益率、オーダーの合計を表示する際の追加行数
-        public bool m_TankaVisible; //「単価」設定
-
-        public string m_JKSyuturyokubi; //データ作成日付
-        public string m_JKKoujimeisyou; //マスタチェック画面の工事名称
-
-        #endregion
-
-        #region Win32Api関数の宣言
-
-        [DllImport("KERNEL32.DLL")]
-        public static extern UInt32 GetPrivateProfileString( string lpAppName, string lpKeyName,
-        string lpDefault, StringBuilder lpReturnedString,
-        UInt32 nSize, string lpFileName );
-        
-        #endregion
-
-        /// <summary>
-        /// Must be filled before ReadJiltukoyosanRendoData runs, because the method looks through
-        /// it for the execution-budget table.
-        /// </summary>
-        public List<clsFigure> lstFigure;
-        /// <summary>
-        /// Rebuilt on every call to ReadJiltukoyosanRendoData. Each cell carries its own row,
-        /// column, attr and alignment, so the list order does not decide where a cell is printed.
-        /// </summary>
-        public List<clsTableDataCell> lstTableData;
 
         /// <summary>
         /// 実行予算
@@ -131,7 +101,7 @@ namespace TSCreatePrintData
 
                             // Selects the execution-budget page-number style for the table that
                             // was found.
-                            cTable.m_SetPageNumDisp = clsFigure.PAGENUM.P_JILKOJI;
+                            cTable.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumandallnum;
                         }
                     }
 
@@ -212,7 +182,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 1;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERRIGHT;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -232,11 +202,11 @@ namespace TSCreatePrintData
                                             // detail rows are left-aligned.
                                             if (cAttr.Value == "7")
                                             {
-                                                cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERRIGHT;
+                                                cTemp.m_Alignmet = FONTPOSITIONMODE.far;
                                             }
                                             else
                                             {
-                                                cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERLEFT;
+                                                cTemp.m_Alignmet = FONTPOSITIONMODE.near;
                                             }
                                             lstTableData.Add(cTemp);
 
@@ -253,7 +223,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 3;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -277,7 +247,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 4;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -293,7 +263,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 5;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -309,7 +279,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 6;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -325,7 +295,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 7;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -341,7 +311,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 8;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -357,7 +327,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 9;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -373,7 +343,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 10;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -389,7 +359,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 11;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERLEFT;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.near;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -456,7 +426,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 1;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERRIGHT;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -478,7 +448,7 @@ namespace TSCreatePrintData
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
                                             // Total-row labels are right-aligned in the name
                                             // column, unlike most detail rows.
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERRIGHT;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.far;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -498,7 +468,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 3;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -518,7 +488,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 4;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -538,7 +508,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 5;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -558,7 +528,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 6;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -578,7 +548,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 7;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -606,7 +576,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 8;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -626,7 +596,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 9;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -646,7 +616,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 10;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERCENTER;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.center;
                                             lstTableData.Add(cTemp);
 
                                             break;
@@ -666,7 +636,7 @@ namespace TSCreatePrintData
                                             }
                                             cTemp.m_Col = 11;
                                             cTemp.m_Attr = int.Parse(cAttr.Value);
-                                            cTemp.m_Alignmet = FONTPOSITIONMODE.POS_UPPERLEFT;
+                                            cTemp.m_Alignmet = FONTPOSITIONMODE.near;
                                             lstTableData.Add(cTemp);
 
                                             break;

@@ -4,8 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using TsunagiGraphic;
-using TsunagiDirectory;
+using CallaRen;
+using BribeRio;
 
 namespace TSCreatePrintData
 {

@@ -62,16 +62,16 @@ namespace SelvoTro
 
             if (work == 1)
             {
-                clsRendoKomokuWork.m_Fontdirection = FONTDIRECTIONMODE.CHAR_VERTICAL;
+                clsRendoKomokuWork.m_Fontdirection = FONTDIRECTIONMODE.Vwrite;
             }
             else if (work == 2)
             {
-                clsRendoKomokuWork.m_Fontdirection = FONTDIRECTIONMODE.CHAR_ROTATE;
+                clsRendoKomokuWork.m_Fontdirection = FONTDIRECTIONMODE.rotation;
                 clsRendoKomokuWork.m_Fontangle = 90;
             }
             else
             {
-                clsRendoKomokuWork.m_Fontdirection = FONTDIRECTIONMODE.CHAR_HORIZONTAL;
+                clsRendoKomokuWork.m_Fontdirection = FONTDIRECTIONMODE.Hwrite;
             }
 
             work = 0;
@@ -79,15 +79,15 @@ namespace SelvoTro
 
             if (work == 1)
             {
-                clsRendoKomokuWork.m_Haitikijun = HAITIKIJUN.RIGHT;
+                clsRendoKomokuWork.m_Haitikijun = HAITIKIJUN.rightcenter;
             }
             else if (work == 2)
             {
-                clsRendoKomokuWork.m_Haitikijun = HAITIKIJUN.JUSTIFICATION;
+                clsRendoKomokuWork.m_Haitikijun = HAITIKIJUN.leftcenter;
             }
             else
             {
-                clsRendoKomokuWork.m_Haitikijun = HAITIKIJUN.CENTER;
+                clsRendoKomokuWork.m_Haitikijun = HAITIKIJUN.center;
             }
 
             // Stored in tenths; 125 becomes 12.5 and is then floored to 12.
@@ -120,19 +120,19 @@ namespace SelvoTro
             // Only the exact values 1 and 0 are recognised; any other flag value ends up regular.
             if (workBold == 1 && workItalic == 0)
             {
-                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.STYLE_BOLD;
+                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.bold;
             }
             else if (workBold == 0 && workItalic == 1)
             {
-                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.STYLE_ITALIC;
+                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.italic;
             }
             else if (workBold == 1 && workItalic == 1)
             {
-                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.STYLE_BOLD_ITALIC;
+                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.italic_bold;
             }
             else
             {
-                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.STYLE_REGULAR;
+                clsRendoKomokuWork.m_FontStyle = FONTSTYLEMODE.regular;
             }
 
             string FontKind = lstLine[13];
@@ -258,16 +258,16 @@ namespace SelvoTro
 
             if (work == 1)
             {
-                clsArryCharWork.m_Fontdirection = FONTDIRECTIONMODE.CHAR_VERTICAL;
+                clsArryCharWork.m_Fontdirection = FONTDIRECTIONMODE.Vwrite;
             }
             else if (work == 2)
             {
-                clsArryCharWork.m_Fontdirection = FONTDIRECTIONMODE.CHAR_ROTATE;
+                clsArryCharWork.m_Fontdirection = FONTDIRECTIONMODE.rotation;
                 clsArryCharWork.m_Fontangle = 90;
             }
             else
             {
-                clsArryCharWork.m_Fontdirection = FONTDIRECTIONMODE.CHAR_HORIZONTAL;
+                clsArryCharWork.m_Fontdirection = FONTDIRECTIONMODE.Hwrite;
             }
 
             work = 0;
@@ -275,15 +275,15 @@ namespace SelvoTro
 
             if (work == 1)
             {
-                clsArryCharWork.m_Haitikijun = HAITIKIJUN.RIGHT;
+                clsArryCharWork.m_Haitikijun = HAITIKIJUN.rightcenter;
             }
             else if (work == 2)
             {
-                clsArryCharWork.m_Haitikijun = HAITIKIJUN.JUSTIFICATION;
+                clsArryCharWork.m_Haitikijun = HAITIKIJUN.leftcenter;
             }
             else
             {
-                clsArryCharWork.m_Haitikijun = HAITIKIJUN.CENTER;
+                clsArryCharWork.m_Haitikijun = HAITIKIJUN.center;
             }
 
             clsArryCharWork.m_FontSpace = float.Parse(lstLine[8]) / (float)10.0;
@@ -309,19 +309,19 @@ namespace SelvoTro
 
             if (workBold == 1 && workItalic == 0)
             {
-                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.STYLE_BOLD;
+                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.bold;
             }
             else if (workBold == 0 && workItalic == 1)
             {
-                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.STYLE_ITALIC;
+                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.italic;
             }
             else if (workBold == 1 && workItalic == 1)
             {
-                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.STYLE_BOLD_ITALIC;
+                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.italic_bold;
             }
             else
             {
-                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.STYLE_REGULAR;
+                clsArryCharWork.m_FontStyle = FONTSTYLEMODE.regular;
             }
 			
             string FontKind = lstLine[13];
@@ -488,29 +488,29 @@ namespace SelvoTro
 
             if (work2 == 1)
             {
-                clsPictureWork.m_ImageSelectmode = IMGSELECTMODE.IMG_LINKING;
-                clsPictureWork.m_ImageDispmode = IMGDISPMODE.FIT_SIZE;
+                clsPictureWork.m_ImageSelectmode = IMGSELECTMODE.hyousigazou;
+                clsPictureWork.m_ImageDispmode = IMGDISPMODE.stretch;
                 // With a clip value other than 0 or 1, the paint mode stays at its default.
                 if (work == 0)
                 {
-                    clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.PICTURE_ALL;
+                    clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.regular;
                 }
                 else if (work == 1)
                 {
-                    clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.PICTURE_CLIP;
+                    clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.gridpaint;
                 }
             }
             else if (work2 == 2)
             {
-                clsPictureWork.m_ImageSelectmode = IMGSELECTMODE.IMG_INSERT;
-                clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.PICTURE_NONE;
-                clsPictureWork.m_ImageDispmode = IMGDISPMODE.REAL_SIZE;
+                clsPictureWork.m_ImageSelectmode = IMGSELECTMODE.OptionalFileName;
+                clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.formpaint;
+                clsPictureWork.m_ImageDispmode = IMGDISPMODE.normal;
             }
             else
             {
-                clsPictureWork.m_ImageSelectmode = IMGSELECTMODE.IMG_LINKING;
-                clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.PICTURE_NONE;
-                clsPictureWork.m_ImageDispmode = IMGDISPMODE.REAL_SIZE;
+                clsPictureWork.m_ImageSelectmode = IMGSELECTMODE.hyousigazou;
+                clsPictureWork.m_ImagePaintmode = IMGPAINTMODE.formpaint;
+                clsPictureWork.m_ImageDispmode = IMGDISPMODE.normal;
             }
 
             if (work2 != 2)
