@@ -9,16 +9,16 @@ namespace Tests
         [Fact]
         public void FindsInstallAndDataFoldersAndSettingOfAnApp()
         {
-            TestRegistry.SeedFiles(10, "/opt/eigyou/", "/srv/eigyou/");
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\LANROVO\PLANNERPRO\10\Settings"))
+            TestRegistry.SeedFiles(0, "/opt/planner/", "/srv/planner/");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\LANROVO\PLANNERPRO\00\Settings"))
             {
                 key.SetValue("NEW_MODULE", 910);
             }
 
             clsDirectory dir = new clsDirectory();
-            Assert.Equal("/opt/eigyou/", dir.GetAppInstallDirectory(10));
-            Assert.Equal("/srv/eigyou/", dir.GetAppDataInstallDirectory(10));
-            Assert.Equal(910, (int)dir.GetRegData(10, "Settings", "NEW_MODULE"));
+            Assert.Equal("/opt/planner/", dir.GetAppInstallDirectory(0));
+            Assert.Equal("/srv/planner/", dir.GetAppDataInstallDirectory(0));
+            Assert.Equal(910, (int)dir.GetRegData(0, "Settings", "NEW_MODULE"));
         }
 
         [Fact]

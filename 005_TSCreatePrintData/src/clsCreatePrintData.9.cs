@@ -47,6 +47,7 @@ namespace TSCreatePrintData
 
                     //最大行の値を初期化
                     m_RowMax = 0;
+                    m_SpecialRowCount = 0;
 
                     //表の行カウント値をリセット
                     int tempRow = 0;
@@ -648,9 +649,7 @@ namespace TSCreatePrintData
                                 {
                                     m_RowMax++;
                                     tempRow++;
-                                    // Counts the extra rows the totals add. The field is not reset
-                                    // in this method, so it keeps growing across repeated calls on
-                                    // the same instance.
+                                    // Counts the extra rows the totals add.
                                     m_SpecialRowCount++;
                                 }
                             }
