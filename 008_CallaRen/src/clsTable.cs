@@ -607,6 +607,272 @@ namespace CallaRen
 
 		#region    XML関連
 
+		#region    表の描画
+
+		/// <summary>
+		/// 表を描画する。現在のモードの定義(タイトル行・行の高さ・列幅・背景色・線色・文字色・フォント)で
+		/// 罫線と各セルの値を描き、提案資料は提案データ(部材・任意画像・付属画像・表紙・ライン)を描く。
+		/// mm は Graphics の DPI とズームで画素にし、印刷位置の補正分だけずらす。ColorDisp が false なら白黒。
+		/// </summary>
+		public void DispZukei(Graphics m_g, Graphics p_g, float zoomratio, int ViewWidth, int ViewHeight, string strReportFolder,
+		                      string strRuntimeFolder, int FormSize, float PrintPosGap_X, float PrintPosGap_Y, bool ColorDisp)
+		{
+			if (!m_TableDic.ContainsKey(m_CurrentTableMode))
+			{
+				return;
+			}
+			clsTableSet set = m_TableDic[m_CurrentTableMode];
+			float kx = zoomratio * m_g.DpiX / 25.4f;
+			float ky = zoomratio * m_g.DpiY / 25.4f;
+			m_x = (Math.Min(m_ptStart.X, m_ptEnd.X) - PrintPosGap_X) * kx;
+			m_y = (Math.Min(m_ptStart.Y, m_ptEnd.Y) - PrintPosGap_Y) * ky;
+			m_w = Math.Abs(m_ptEnd.X - m_ptStart.X) * kx;
+			m_h = Math.Abs(m_ptEnd.Y - m_ptStart.Y) * ky;
+			string strFontKind = string.IsNullOrEmpty(set.m_FontKind) ? "ＭＳ ゴシック" : set.m_FontKind;
+
+			if (m_TableType == "提案資料")
+			{
+				foreach (clsTeianSiryouData data in set.lstTeianData)
+				{
+					DispTeianData(m_g, data, set, strFontKind, kx, ky, strReportFolder, strRuntimeFolder, ColorDisp);
+				}
+				return;
+			}
+
+			int intColCount = (set.m_ColumnWidth == null) ? 0 : Math.Min(set.m_ColumnCount, set.m_ColumnWidth.Length);
+			float[] fltColX = new float[intColCount + 1];
+			fltColX[0] = m_x;
+			for (int i = 0; i < intColCount; i++)
+			{
+				fltColX[i + 1] = fltColX[i] + set.m_ColumnWidth[i] * kx;
+			}
+			float fltTitle = set.m_TitleRowheight * ky;
+			float fltRow = set.m_Rowheight * ky;
+			float fltBottom = m_y + fltTitle + fltRow * set.m_RowCount;
+
+			// 背景: タイトル行、名称列(2列目)、その他
+			using (SolidBrush brTitle = new SolidBrush(TableColor(set.m_TitleBackColor, ColorDisp)))
+			using (SolidBrush brMeisyo = new SolidBrush(TableColor(set.m_MeisyoBackColor, ColorDisp)))
+			using (SolidBrush brOther = new SolidBrush(TableColor(set.m_OtherBackColor, ColorDisp)))
+			{
+				m_g.FillRectangle(brTitle, m_x, m_y, fltColX[intColCount] - m_x, fltTitle);
+				for (int i = 0; i < intColCount; i++)
+				{
+					m_g.FillRectangle(i == 1 ? brMeisyo : brOther, fltColX[i], m_y + fltTitle, fltColX[i + 1] - fltColX[i], fltRow * set.m_RowCount);
+				}
+			}
+
+			// 罫線
+			using (Pen pen = new Pen(ColorDisp ? set.m_PenColor : Color.Black, Math.Max(1f, 0.1f * kx)))
+			{
+				m_g.DrawRectangle(pen, m_x, m_y, fltColX[intColCount] - m_x, fltBottom - m_y);
+				m_g.DrawLine(pen, m_x, m_y + fltTitle, fltColX[intColCount], m_y + fltTitle);
+				for (int r = 1; r < set.m_RowCount; r++)
+				{
+					m_g.DrawLine(pen, m_x, m_y + fltTitle + fltRow * r, fltColX[intColCount], m_y + fltTitle + fltRow * r);
+				}
+				for (int i = 1; i < intColCount; i++)
+				{
+					m_g.DrawLine(pen, fltColX[i], m_y, fltColX[i], fltBottom);
+				}
+			}
+
+			// セルの値: 行 1 がタイトル行の下の 1 行目、列 1 が左端の列
+			using (SolidBrush brFont = new SolidBrush(ColorDisp ? set.m_FontColor : Color.Black))
+			{
+				foreach (clsTableDataCell cell in set.lstCell)
+				{
+					if (string.IsNullOrEmpty(cell.m_Value) || cell.m_Col < 1 || cell.m_Col > intColCount || cell.m_Row < 0 || cell.m_Row > set.m_RowCount)
+					{
+						continue;
+					}
+					RectangleF rc = (cell.m_Row == 0)
+						? new RectangleF(fltColX[cell.m_Col - 1], m_y, fltColX[cell.m_Col] - fltColX[cell.m_Col - 1], fltTitle)
+						: new RectangleF(fltColX[cell.m_Col - 1], m_y + fltTitle + fltRow * (cell.m_Row - 1), fltColX[cell.m_Col] - fltColX[cell.m_Col - 1], fltRow);
+					DrawCellString(m_g, cell.m_Value, strFontKind, cell.m_FntStyle, rc, cell.m_Alignmet, brFont);
+				}
+			}
+
+			// ページ番号: 表の下に 頁 または 頁/総頁
+			if (m_SetPageNumDisp != PAGENUM.nothing && !string.IsNullOrEmpty(m_strPageNum))
+			{
+				string strPage = m_strPageNum;
+				if (m_SetPageNumDisp == PAGENUM.centerpagenumandallnum || m_SetPageNumDisp == PAGENUM.rightpagenumandallnum
+				    || m_SetPageNumDisp == PAGENUM.leftpagenumandallnum)
+				{
+					strPage = m_strPageNum + "/" + m_strAllPageNum;
+				}
+				FONTPOSITIONMODE pos = FONTPOSITIONMODE.center;
+				if (m_SetPageNumDisp == PAGENUM.rightpagenumonly || m_SetPageNumDisp == PAGENUM.rightpagenumandallnum)
+				{
+					pos = FONTPOSITIONMODE.far;
+				}
+				else if (m_SetPageNumDisp == PAGENUM.leftpagenumonly || m_SetPageNumDisp == PAGENUM.leftpagenumandallnum)
+				{
+					pos = FONTPOSITIONMODE.near;
+				}
+				using (SolidBrush brPage = new SolidBrush(ColorDisp ? set.m_FontColor : Color.Black))
+				{
+					DrawCellString(m_g, strPage, strFontKind, FontStyle.Regular, new RectangleF(m_x, fltBottom, fltColX[intColCount] - m_x, fltRow), pos, brPage);
+				}
+			}
+		}
+
+		/// <summary>
+		/// 提案データを一つ描く。0:任意画像(番号付き) 1:部材 2:付属画像 3:表紙 4:ライン。
+		/// 位置はページを m_ColMax × m_RowMax に割った枠(行・列は 1 から)。
+		/// </summary>
+		private void DispTeianData(Graphics m_g, clsTeianSiryouData data, clsTableSet set, string strFontKind, float kx, float ky,
+		                           string strReportFolder, string strRuntimeFolder, bool ColorDisp)
+		{
+			int intColMax = Math.Max(1, data.m_ColMax);
+			int intRowMax = Math.Max(1, data.m_RowMax);
+			float fltCellW = m_w / intColMax;
+			float fltCellH = m_h / intRowMax;
+			RectangleF rcCell = new RectangleF(m_x + fltCellW * (Math.Max(1, data.m_Col) - 1), m_y + fltCellH * (Math.Max(1, data.m_Row) - 1), fltCellW, fltCellH);
+			float fltLine = Math.Max(1f, (set.m_Rowheight > 0 ? set.m_Rowheight : 5f) * ky);
+			FontStyle fntStyle = FontStyle.Regular;
+			SetFontStyle(m_FontStyle, ref fntStyle);
+
+			using (SolidBrush brFont = new SolidBrush(ColorDisp ? set.m_FontColor : Color.Black))
+			using (Pen pen = new Pen(ColorDisp ? set.m_PenColor : Color.Black, Math.Max(1f, 0.1f * kx)))
+			{
+				switch (data.m_TeianDataMode)
+				{
+					case 0:
+						{
+							// 任意画像: ページを m_NinniCount 段に分け、画像の下にタイトルと文章、画像の上に番号
+							int intCount = Math.Max(1, m_NinniCount);
+							float fltPanelH = m_h / intCount;
+							RectangleF rcPanel = new RectangleF(m_x, m_y + fltPanelH * (Math.Max(1, data.m_NinniDataNum) - 1), m_w, fltPanelH);
+							RectangleF rcImage = new RectangleF(rcPanel.X, rcPanel.Y, rcPanel.Width, rcPanel.Height - fltLine * 2);
+							if (!data.m_Ninniiblank)
+							{
+								DrawTeianImage(m_g, strReportFolder, data.m_NinniImage, rcImage, ColorDisp);
+							}
+							DrawCellString(m_g, data.m_NinniTitle, strFontKind, fntStyle | FontStyle.Bold, new RectangleF(rcPanel.X, rcImage.Bottom, rcPanel.Width, fltLine), data.m_Alignmet, brFont);
+							DrawCellString(m_g, data.m_NinniText, strFontKind, fntStyle, new RectangleF(rcPanel.X, rcImage.Bottom + fltLine, rcPanel.Width, fltLine), data.m_Alignmet, brFont);
+							foreach (clsNumber num in data.lstNum)
+							{
+								RectangleF rcNum = new RectangleF(rcImage.X + num.m_posX * kx, rcImage.Y + num.m_posY * ky, num.m_szw * kx, num.m_szh * ky);
+								using (SolidBrush brBack = new SolidBrush(TableColor(num.m_backcolor, ColorDisp)))
+								using (SolidBrush brFore = new SolidBrush(ColorDisp ? num.m_forecolor : Color.Black))
+								{
+									m_g.FillRectangle(brBack, rcNum);
+									DrawCellString(m_g, num.m_Num, strFontKind, FontStyle.Regular, rcNum, FONTPOSITIONMODE.center, brFore);
+								}
+							}
+						}
+						break;
+					case 1:
+						{
+							// 部材: 枠、タイトルと説明 3 行、残りに画像(拡大率 % で枠に合わせる)
+							m_g.DrawRectangle(pen, rcCell.X, rcCell.Y, rcCell.Width, rcCell.Height);
+							string[] strLines = { data.m_Title, data.m_Substr_1, data.m_Substr_2, data.m_Substr_3 };
+							for (int i = 0; i < strLines.Length; i++)
+							{
+								DrawCellString(m_g, strLines[i], strFontKind, i == 0 ? (fntStyle | FontStyle.Bold) : fntStyle,
+								               new RectangleF(rcCell.X, rcCell.Y + fltLine * i, rcCell.Width, fltLine), data.m_Alignmet, brFont);
+							}
+							float fltScale = (data.m_fltBuzaiImgScale > 0 ? data.m_fltBuzaiImgScale : 100f) / 100f;
+							RectangleF rcArea = new RectangleF(rcCell.X, rcCell.Y + fltLine * 4, rcCell.Width, rcCell.Height - fltLine * 4);
+							RectangleF rcImage = new RectangleF(rcArea.X + rcArea.Width * (1 - fltScale) / 2, rcArea.Y + rcArea.Height * (1 - fltScale) / 2,
+							                                    rcArea.Width * fltScale, rcArea.Height * fltScale);
+							DrawTeianImage(m_g, strReportFolder, data.m_Value, rcImage, ColorDisp);
+						}
+						break;
+					case 2:
+						{
+							// 付属画像: 枠の中に横に並べる(付属画像はランタイムフォルダ)
+							int intImages = data.lstFuzokuImage.Count;
+							for (int i = 0; i < intImages; i++)
+							{
+								RectangleF rcImage = new RectangleF(rcCell.X + rcCell.Width / intImages * i, rcCell.Y, rcCell.Width / intImages, rcCell.Height);
+								DrawTeianImage(m_g, strRuntimeFolder, data.lstFuzokuImage[i], rcImage, ColorDisp);
+							}
+						}
+						break;
+					case 3:
+						{
+							// 表紙: タイトルを中央、工事名と会社名をその下
+							float fltTitleH = fltLine * 2;
+							float fltMid = m_y + m_h / 2;
+							DrawCellString(m_g, data.m_Title, strFontKind, fntStyle | FontStyle.Bold, new RectangleF(m_x, fltMid - fltTitleH, m_w, fltTitleH), FONTPOSITIONMODE.center, brFont);
+							DrawCellString(m_g, data.m_KoujiName, strFontKind, fntStyle, new RectangleF(m_x, fltMid + fltLine, m_w, fltLine), FONTPOSITIONMODE.center, brFont);
+							DrawCellString(m_g, data.m_CompanyName, strFontKind, fntStyle, new RectangleF(m_x, fltMid + fltLine * 3, m_w, fltLine), FONTPOSITIONMODE.center, brFont);
+						}
+						break;
+					case 4:
+						{
+							// ライン: 枠の上端に文字列
+							DrawCellString(m_g, data.m_LineData, strFontKind, fntStyle, new RectangleF(rcCell.X, rcCell.Y, rcCell.Width, fltLine), FONTPOSITIONMODE.near, brFont);
+						}
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// 画像をフォルダから読み、縦横比を保って枠の中央に描く。ファイルが無ければ描かない。
+		/// </summary>
+		private void DrawTeianImage(Graphics m_g, string strFolder, string strFile, RectangleF rc, bool ColorDisp)
+		{
+			if (string.IsNullOrEmpty(strFile) || rc.Width <= 0 || rc.Height <= 0)
+			{
+				return;
+			}
+			string strPath = strFolder + "\\" + strFile;
+			if (!System.IO.File.Exists(strPath) || !mclsLead.LoadImage(strPath))
+			{
+				return;
+			}
+			float fltW = 0;
+			float fltH = 0;
+			mclsLead.GetImageSize(ref fltW, ref fltH);
+			if (fltW <= 0 || fltH <= 0)
+			{
+				return;
+			}
+			float fltRatio = Math.Min(rc.Width / fltW, rc.Height / fltH);
+			RectangleF rcDest = new RectangleF(rc.X + (rc.Width - fltW * fltRatio) / 2, rc.Y + (rc.Height - fltH * fltRatio) / 2, fltW * fltRatio, fltH * fltRatio);
+			mclsLead.PaintImageF(m_g, rcDest, Leadtools.RasterPaintProperties.Default, ColorDisp);
+		}
+
+		/// <summary>
+		/// 文字列を枠の高さに合うフォントで、配置に従って枠の中に描く。
+		/// </summary>
+		private void DrawCellString(Graphics m_g, string strValue, string strFontKind, FontStyle fntStyle, RectangleF rc, FONTPOSITIONMODE align, Brush br)
+		{
+			if (string.IsNullOrEmpty(strValue) || rc.Height <= 0)
+			{
+				return;
+			}
+			using (Font fnt = new Font(strFontKind, rc.Height * 0.7f, fntStyle, GraphicsUnit.Pixel))
+			using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+			{
+				format.LineAlignment = StringAlignment.Center;
+				format.Alignment = (align == FONTPOSITIONMODE.far) ? StringAlignment.Far
+				                 : (align == FONTPOSITIONMODE.center) ? StringAlignment.Center : StringAlignment.Near;
+				format.Trimming = StringTrimming.Character;
+				m_g.DrawString(strValue, fnt, br, rc, format);
+			}
+		}
+
+		/// <summary>
+		/// 白黒表示では色を明るさの灰色にする。
+		/// </summary>
+		private static Color TableColor(Color clr, bool ColorDisp)
+		{
+			if (ColorDisp || clr.A == 0)
+			{
+				return clr.A == 0 ? Color.White : clr;
+			}
+			int intGray = (int)(clr.R * 0.299f + clr.G * 0.587f + clr.B * 0.114f);
+			return Color.FromArgb(intGray, intGray, intGray);
+		}
+
+		#endregion
+
 		/// <summary>
 		/// 部材情報をXML形式で保存
 		/// </summary>
