@@ -70,3 +70,13 @@ namespace VelvaDex {
         }
     }
 }
+
+namespace VelvaDex {
+    /// <summary>
+    /// Window messages that the DXF views handle.
+    /// </summary>
+    public enum WM {
+        WM_LBUTTONDOWN = 0x0201,
+        WM_LBUTTONDBLCLK = 0x0203
+    }
+}
