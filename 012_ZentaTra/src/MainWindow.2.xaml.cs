@@ -282,39 +282,39 @@ namespace ZentaTra
                                             // m_Haitikijun at whatever value clsTable starts with.
                                             if (xmlANode.InnerText == "lefttop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.lefttop;
                                             }
                                             else if (xmlANode.InnerText == "leftcenter")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.leftcenter;
                                             }
                                             else if (xmlANode.InnerText == "leftbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.leftbottom;
                                             }
                                             else if (xmlANode.InnerText == "centertop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.centertop;
                                             }
                                             else if (xmlANode.InnerText == "center")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.center;
                                             }
                                             else if (xmlANode.InnerText == "centerbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.centerbottom;
                                             }
                                             else if (xmlANode.InnerText == "righttop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.righttop;
                                             }
                                             else if (xmlANode.InnerText == "rightcenter")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.rightcenter;
                                             }
                                             else if (xmlANode.InnerText == "rightbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.rightbottom;
                                             }
                                             break;
 
@@ -639,39 +639,39 @@ namespace ZentaTra
                                             // m_Haitikijun at whatever value clsTable starts with.
                                             if (xmlANode.InnerText == "lefttop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.lefttop;
                                             }
                                             else if (xmlANode.InnerText == "leftcenter")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.leftcenter;
                                             }
                                             else if (xmlANode.InnerText == "leftbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.leftbottom;
                                             }
                                             else if (xmlANode.InnerText == "centertop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.centertop;
                                             }
                                             else if (xmlANode.InnerText == "center")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.center;
                                             }
                                             else if (xmlANode.InnerText == "centerbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.centerbottom;
                                             }
                                             else if (xmlANode.InnerText == "righttop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.righttop;
                                             }
                                             else if (xmlANode.InnerText == "rightcenter")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.rightcenter;
                                             }
                                             else if (xmlANode.InnerText == "rightbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.rightbottom;
                                             }
                                             break;
 
@@ -985,39 +985,39 @@ namespace ZentaTra
                                             // m_Haitikijun at whatever value clsTable starts with.
                                             if (xmlANode.InnerText == "lefttop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.lefttop;
                                             }
                                             else if (xmlANode.InnerText == "leftcenter")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.leftcenter;
                                             }
                                             else if (xmlANode.InnerText == "leftbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Left_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.leftbottom;
                                             }
                                             else if (xmlANode.InnerText == "centertop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.centertop;
                                             }
                                             else if (xmlANode.InnerText == "center")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.center;
                                             }
                                             else if (xmlANode.InnerText == "centerbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Center_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.centerbottom;
                                             }
                                             else if (xmlANode.InnerText == "righttop")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Top;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.righttop;
                                             }
                                             else if (xmlANode.InnerText == "rightcenter")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Center;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.rightcenter;
                                             }
                                             else if (xmlANode.InnerText == "rightbottom")
                                             {
-                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.Right_Bottom;
+                                                clsTable.m_Haitikijun = CallaRen.HAITIKIJUN.rightbottom;
                                             }
                                             break;
 

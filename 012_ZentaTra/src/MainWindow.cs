@@ -452,7 +452,7 @@ namespace ZentaTra
 					{
 						if (m_uc.cReportData.lstFigure[i].m_ZukeiType == "画像")
 						{
-							if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.OPENFILEIMG)
+							if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
 							{
 								if (!System.IO.File.Exists(m_ProductFolder + "\\Temp\\" + m_uc.cReportData.lstFigure[i].m_FileName))
 									continue;
@@ -469,7 +469,7 @@ namespace ZentaTra
 							mclsLead.GetImageSize(ref imagew, ref imageh);
 							if (imagew * imageh > 891662.0F)
 							{
-								if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.OPENFILEIMG)
+								if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
 									m_uc.cReportData.lstFigure[i].m_ThumbnailName = m_uc.CreateThumbnail(m_ProductFolder + "\\Temp\\" + m_uc.cReportData.lstFigure[i].m_FileName, imagew, imageh);
 								else
 									m_uc.cReportData.lstFigure[i].m_ThumbnailName = m_uc.CreateThumbnail(m_LayoutDataFolder + "\\" + m_uc.cReportData.lstFigure[i].m_FileName, imagew, imageh);
@@ -556,7 +556,7 @@ namespace ZentaTra
 			{
 				if (m_uc.cReportData.lstFigure[i].m_ZukeiType == "画像")
 				{
-					if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.OPENFILEIMG)
+					if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
 					{
 						if (!System.IO.File.Exists(m_ProductFolder + "\\Temp\\" + m_uc.cReportData.lstFigure[i].m_FileName))
 							continue;
@@ -573,7 +573,7 @@ namespace ZentaTra
 					mclsLead.GetImageSize(ref imagew, ref imageh);
 					if (imagew * imageh > 891662.0F)
 					{
-						if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.OPENFILEIMG)
+						if (m_uc.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
 							m_uc.cReportData.lstFigure[i].m_ThumbnailName = m_uc.CreateThumbnail(m_ProductFolder + "\\Temp\\" + m_uc.cReportData.lstFigure[i].m_FileName, imagew, imageh);
 						else
 							m_uc.cReportData.lstFigure[i].m_ThumbnailName = m_uc.CreateThumbnail(m_LayoutDataFolder + "\\" + m_uc.cReportData.lstFigure[i].m_FileName, imagew, imageh);

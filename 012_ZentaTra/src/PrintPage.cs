@@ -281,7 +281,7 @@ namespace ZentaTra
                             // Pictures marked Temp are read from the product Temp folder. All
                             // other pictures are read from the layout data folder. Thumbnails are
                             // not used when printing.
-                            if (this.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.Temp)
+                            if (this.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
                             {
                                 if (mainWin.m_ColorDisp)
                                 {
@@ -309,7 +309,7 @@ namespace ZentaTra
                             CallaRen.clsTable tbl = new CallaRen.clsTable();
                             tbl = (CallaRen.clsTable)(this.cReportData.lstFigure[i]);
                             // Tables marked Temp are skipped completely and print nothing.
-                            if (this.cReportData.lstFigure[i].m_ImageSelectmode != CallaRen.IMGSELECTMODE.Temp)
+                            if (this.cReportData.lstFigure[i].m_ImageSelectmode != CallaRen.IMGSELECTMODE.hyousigazou)
                             {
                                 // This table type is centred on a fixed 297 x 210 sheet, with a
                                 // 13-unit title band above it. Example: columns summing to 200 and
@@ -420,7 +420,7 @@ namespace ZentaTra
                         {
                             CallaRen.clsPicture pic = new CallaRen.clsPicture();
                             pic = (CallaRen.clsPicture)(this.cReportData.lstFigure[i]);
-                            if (this.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.Temp)
+                            if (this.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
                             {
                                 if (mainWin.m_ColorDisp)
                                 {
@@ -447,7 +447,7 @@ namespace ZentaTra
                         {
                             CallaRen.clsTable tbl = new CallaRen.clsTable();
                             tbl = (CallaRen.clsTable)(this.cReportData.lstFigure[i]);
-                            if (this.cReportData.lstFigure[i].m_ImageSelectmode != CallaRen.IMGSELECTMODE.Temp)
+                            if (this.cReportData.lstFigure[i].m_ImageSelectmode != CallaRen.IMGSELECTMODE.hyousigazou)
                             {
                                 if (tbl.m_TableType == "実行予算書")
                                 {
@@ -1042,7 +1042,7 @@ namespace ZentaTra
                     {
                         CallaRen.clsPicture pic = new CallaRen.clsPicture();
                         pic = (CallaRen.clsPicture)(this.cReportData.lstFigure[iData]);
-                        if (this.cReportData.lstFigure[iData].m_ImageSelectmode == CallaRen.IMGSELECTMODE.Temp)
+                        if (this.cReportData.lstFigure[iData].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
                         {
                             if (mainWin.m_ColorDisp)
                             {
@@ -1086,7 +1086,7 @@ namespace ZentaTra
                     {
                         CallaRen.clsTable tbl = new CallaRen.clsTable();
                         tbl = (CallaRen.clsTable)(this.cReportData.lstFigure[iData]);
-                        if (this.cReportData.lstFigure[iData].m_ImageSelectmode != CallaRen.IMGSELECTMODE.Temp)
+                        if (this.cReportData.lstFigure[iData].m_ImageSelectmode != CallaRen.IMGSELECTMODE.hyousigazou)
                         {
                             // Repeats the table and title-band centring from printing. It moves
                             // the shared figures as well, so printing and the preview end up with

@@ -321,39 +321,39 @@ namespace ZentaTra
                                             // value clsTable starts with.
                                             if (node34.InnerText == "lefttop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (node34.InnerText == "leftcenter")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (node34.InnerText == "leftbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (node34.InnerText == "centertop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (node34.InnerText == "center")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (node34.InnerText == "centerbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (node34.InnerText == "righttop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (node34.InnerText == "rightcenter")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (node34.InnerText == "rightbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         #endregion
@@ -659,39 +659,39 @@ namespace ZentaTra
                                             // Unmatched text leaves the placement unchanged.
                                             if (node34.InnerText == "lefttop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (node34.InnerText == "leftcenter")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (node34.InnerText == "leftbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (node34.InnerText == "centertop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (node34.InnerText == "center")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (node34.InnerText == "centerbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (node34.InnerText == "righttop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (node34.InnerText == "rightcenter")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (node34.InnerText == "rightbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         #endregion
@@ -996,39 +996,39 @@ namespace ZentaTra
                                             // Unmatched text leaves the placement unchanged.
                                             if (node34.InnerText == "lefttop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.lefttop;
                                             }
                                             else if (node34.InnerText == "leftcenter")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.leftcenter;
                                             }
                                             else if (node34.InnerText == "leftbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.LEFT_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.leftbottom;
                                             }
                                             else if (node34.InnerText == "centertop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.centertop;
                                             }
                                             else if (node34.InnerText == "center")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.center;
                                             }
                                             else if (node34.InnerText == "centerbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.CENTER_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.centerbottom;
                                             }
                                             else if (node34.InnerText == "righttop")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_TOP;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.righttop;
                                             }
                                             else if (node34.InnerText == "rightcenter")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_CENTER;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.rightcenter;
                                             }
                                             else if (node34.InnerText == "rightbottom")
                                             {
-                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.RIGHT_BOTTOM;
+                                                DeepCopy_clsTable.m_Haitikijun = HAITIKIJUN.rightbottom;
                                             }
                                             break;
                                         #endregion
