@@ -152,6 +152,23 @@ namespace Tests
         }
 
         [Fact]
+        public void OrderDetailTableGetsItsPageNumbersWhenCoverTwoTakesRows()
+        {
+            string folder = NewFolder();
+            clsTable cover = Table("発注明細");
+            cover.m_ZukeiType = "表";
+            cover.m_TableDic[0].m_ColumnWidth = new float[] { 10, 40, 40, 15, 10, 25, 30 };
+            CallaRenTests.WriteLayout(Path.Combine(folder, "TEM2_REPORT.EMP"), new clsFigure[] { cover });
+            clsCreatePrintData create = new clsCreatePrintData();
+            clsTable hacyu = Table("発注明細");
+            create.lstFigure = new List<clsFigure> { hacyu };
+
+            create.ReadHaccyuMeisaiRendoData(Path.Combine(Data, "Hacyu.xml"), hacyu, folder, false, 0, 30);
+
+            Assert.Equal(clsFigure.PAGENUM.centerpagenumandallnum, hacyu.m_SetPageNumDisp);
+        }
+
+        [Fact]
         public void PageAndIndexAreWrittenAndReadBack()
         {
             string folder = NewFolder();

@@ -298,7 +298,7 @@ namespace TSCreatePrintData
                     //最終ページ情報となりうる第２表明細データを先に作成
                     int DataRowCnt = 0;
                     // The call runs first and leaves DataRowCnt at the number of UtData rows it
-                    // counted as second-table rows; the loops below start their scan at that
+                    // counted as second-table rows; the data loop below starts its scan at that
                     // index, so those rows are not emitted again here. Because the callee also
                     // resets lstTableData, it must run before any cell is added in this method.
                     GetHyousi2HaccyuMeisaiRendoData(FilePath, HacyuTabletype,ref DataRowCnt);
@@ -310,7 +310,7 @@ namespace TSCreatePrintData
                     clsTable Table = new clsTable();
 
                     //発注書第２表の表構成を確認
-                    for (int i = DataRowCnt; i < lstFigure.Count; i++)
+                    for (int i = 0; i < lstFigure.Count; i++)
                     {
                         if (lstFigure[i].m_ZukeiType == "表" && lstFigure[i].m_TableType == "発注明細")
                         {
