@@ -50,22 +50,29 @@ namespace Tests
             return f;
         }
 
-        internal static clsTable ProposalTable()
+        /// <summary>A table mode with a title row of 8 mm, rows of 6 mm, black lines and text on white.</summary>
+        internal static clsTableSet TableSet(int rows, float[] columnWidths, string fontKind)
         {
-            clsTable table = Box(new clsTable(), "表", 10, 10, 110, 60);
-            table.m_TableType = "提案資料";
             clsTableSet set = new clsTableSet();
-            set.m_ColumnCount = 2;
-            set.m_RowCount = 2;
-            set.m_ColumnWidth = new float[] { 40, 60 };
+            set.m_ColumnCount = columnWidths.Length;
+            set.m_RowCount = rows;
+            set.m_ColumnWidth = columnWidths;
             set.m_TitleRowheight = 8;
             set.m_Rowheight = 6;
-            set.m_FontKind = "ＭＳ ゴシック";
+            set.m_FontKind = fontKind;
             set.m_PenColor = Color.Black;
             set.m_FontColor = Color.Black;
             set.m_TitleBackColor = Color.White;
             set.m_MeisyoBackColor = Color.White;
             set.m_OtherBackColor = Color.White;
+            return set;
+        }
+
+        internal static clsTable ProposalTable()
+        {
+            clsTable table = Box(new clsTable(), "表", 10, 10, 110, 60);
+            table.m_TableType = "提案資料";
+            clsTableSet set = TableSet(2, new float[] { 40, 60 }, "ＭＳ ゴシック");
             clsTeianSiryouData item = new clsTeianSiryouData();
             item.m_TeianDataMode = 1;
             item.m_Title = "外壁";

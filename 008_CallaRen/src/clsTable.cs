@@ -863,9 +863,13 @@ namespace CallaRen
 		/// </summary>
 		private static Color TableColor(Color clr, bool ColorDisp)
 		{
-			if (ColorDisp || clr.A == 0)
+			if (clr.A == 0)
 			{
-				return clr.A == 0 ? Color.White : clr;
+				return Color.White;
+			}
+			if (ColorDisp)
+			{
+				return clr;
 			}
 			int intGray = (int)(clr.R * 0.299f + clr.G * 0.587f + clr.B * 0.114f);
 			return Color.FromArgb(intGray, intGray, intGray);

@@ -29,9 +29,11 @@ namespace VelvaDex
             ShowPlans();
         }
 
-        private string FolderOf(string strKind, string strPlan)
+        /// <summary>The plan's folder of that kind, or "" when it does not exist.</summary>
+        private string ExistingFolderOf(string strKind, string strPlan)
         {
-            return Path.Combine(Path.Combine(mstrDataDir, strKind), strPlan);
+            string strFolder = Path.Combine(Path.Combine(mstrDataDir, strKind), strPlan);
+            return Directory.Exists(strFolder) ? strFolder : "";
         }
 
         /// <summary>A tile for each plan, then the first plan's images and drawings, and every plan's data folders.</summary>
@@ -55,9 +57,9 @@ namespace VelvaDex
                 tilePanel.Children.Add(tile);
 
                 clsSearchItem item = new clsSearchItem();
-                item.mstrDxf = Directory.Exists(FolderOf("DXF", strPlan)) ? FolderOf("DXF", strPlan) : "";
-                item.mstrImages = Directory.Exists(FolderOf("Images", strPlan)) ? FolderOf("Images", strPlan) : "";
-                item.mstrTeian = Directory.Exists(FolderOf("TeianData", strPlan)) ? FolderOf("TeianData", strPlan) : "";
+                item.mstrDxf = ExistingFolderOf("DXF", strPlan);
+                item.mstrImages = ExistingFolderOf("Images", strPlan);
+                item.mstrTeian = ExistingFolderOf("TeianData", strPlan);
                 dataTabControl.mlstDirs.Add(item);
             }
             dataTabControl.TabViewAdd();
@@ -66,9 +68,10 @@ namespace VelvaDex
                 return;
             }
             string strFirst = Path.GetFileNameWithoutExtension(strPlans[0]);
-            if (Directory.Exists(FolderOf("Images", strFirst)))
+            string strImages = ExistingFolderOf("Images", strFirst);
+            if (strImages.Length > 0)
             {
-                foreach (string strImage in Directory.GetFiles(FolderOf("Images", strFirst)))
+                foreach (string strImage in Directory.GetFiles(strImages))
                 {
                     customImgView tile = new customImgView();
                     tile.mclsMPL = mclsMPL;
@@ -77,9 +80,10 @@ namespace VelvaDex
                 }
             }
             System.Windows.Forms.FlowLayoutPanel dxfPanel = new System.Windows.Forms.FlowLayoutPanel();
-            if (Directory.Exists(FolderOf("DXF", strFirst)))
+            string strDxfFolder = ExistingFolderOf("DXF", strFirst);
+            if (strDxfFolder.Length > 0)
             {
-                foreach (string strDxf in Directory.GetFiles(FolderOf("DXF", strFirst), "*.DXF"))
+                foreach (string strDxf in Directory.GetFiles(strDxfFolder, "*.DXF"))
                 {
                     customDxfView view = new customDxfView();
                     view.mclsMPL = mclsMPL;

@@ -146,6 +146,7 @@ namespace ZentaTra
                 // 表ごとにセルを読み、ページ数を数える
                 List<clsTable> lstTable = new List<clsTable>();
                 List<List<clsTableDataCell>> lstCells = new List<List<clsTableDataCell>>();
+                List<List<clsTeianSiryouData>> lstTeian = new List<List<clsTeianSiryouData>>();
                 List<int> lstRows = new List<int>();
                 int intPages = 1;
                 foreach (clsFigure figure in cCreatePrintdata.lstFigure)
@@ -212,23 +213,19 @@ namespace ZentaTra
                     cells = (table.m_TableType == "提案資料") ? new List<clsTableDataCell>() : new List<clsTableDataCell>(cCreatePrintdata.lstTableData);
                     lstTable.Add(table);
                     lstCells.Add(cells);
+                    lstTeian.Add(table.m_TableDic[table.m_CurrentTableMode].lstTeianData);
                     lstRows.Add(Math.Max(1, intRows));
                     intPages = Math.Max(intPages, intTablePages);
                 }
 
                 // ページごとに表へその行を入れて書く
-                List<clsTeianSiryouData>[] lstTeianAll = new List<clsTeianSiryouData>[lstTable.Count];
-                for (int t = 0; t < lstTable.Count; t++)
-                {
-                    lstTeianAll[t] = lstTable[t].m_TableDic[lstTable[t].m_CurrentTableMode].lstTeianData;
-                }
                 for (int intPage = 0; intPage < intPages; intPage++)
                 {
                     for (int t = 0; t < lstTable.Count; t++)
                     {
                         clsTableSet set = lstTable[t].m_TableDic[lstTable[t].m_CurrentTableMode];
                         set.lstCell = CellsOfPage(lstCells[t], lstRows[t], intPage, intPages);
-                        set.lstTeianData = lstTeianAll[t].FindAll(data => data.m_PageNum == intPage + 1 || (intPage == 0 && data.m_PageNum == 0));
+                        set.lstTeianData = lstTeian[t].FindAll(data => data.m_PageNum == intPage + 1 || (intPage == 0 && data.m_PageNum == 0));
                         lstTable[t].m_strPageNum = (intPage + 1).ToString();
                         lstTable[t].m_strAllPageNum = intPages.ToString();
                     }

@@ -466,11 +466,12 @@ namespace Microsoft.Office.Interop.Excel
 
         public object Delete(object shift)
         {
-            for (int r = Row; r <= Math.Min(LastRow, Row + 100000); r++)
+            foreach (long key in new List<long>(Sheet.CellMap.Keys))
             {
-                for (int c = Col; c <= Math.Min(LastCol, 16384); c++)
+                int r = (int)(key / 100000), c = (int)(key % 100000);
+                if (r >= Row && r <= LastRow && c >= Col && c <= LastCol)
                 {
-                    Sheet.CellMap.Remove((long)r * 100000 + c);
+                    Sheet.CellMap.Remove(key);
                 }
             }
             return true;
