@@ -94,7 +94,7 @@ namespace Tests
             Assert.Equal("山田太郎", Cell(xls, "データシート", "D5"));
             Assert.Equal("見本工務店", Cell(xls, "データシート", "D14"));
             Assert.Equal("基礎工事", Cell(xls, "工事内訳書", "B5"));
-            Assert.Equal("=SUM(F5:F5)", Cell(xls, "工事内訳書", "F6", "formula"));
+            Assert.Equal("=SUM(F4:F5)", Cell(xls, "工事内訳書", "F6", "formula"));
             Assert.Equal("=ROUNDDOWN(D9*F9, 0)", Cell(xls, "内訳明細書(見積)", "G9", "formula"));
             // Each section, the last one too, gets its total.
             Assert.Equal("=SUM(G5:G6)", Cell(xls, "内訳明細書(見積)", "G7", "formula"));

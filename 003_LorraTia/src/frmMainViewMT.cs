@@ -2249,8 +2249,8 @@ namespace LorraTia
             int intGYou = 0;
             int intGPer = 0;
             int intGSub = 0;
-            // Construction breakdown rows begin at row 4 (intByouRow 3 + intRow 1). The fixed "F5"
-            // used below must match this start.
+            // Construction breakdown rows begin at row 4 (intByouRow 3 + intRow 1); the direct total
+            // sums column F from that row.
             int intByouRow = 3;
 
             int intWSs = 0;
@@ -2361,7 +2361,7 @@ namespace LorraTia
             string strSumFormula = "";
             for (int l = 0; l < lstElms.Count; l++)
             {
-                // Group subtotal cells lie inside the F5:F range, so they are subtracted to keep
+                // Group subtotal cells lie inside the summed F range, so they are subtracted to keep
                 // them out of the direct total. Example: {9, 15} gives "-F9-F15".
                 strSumFormula = strSumFormula + "-F" + lstElms[l].ToString();
             }
@@ -2375,7 +2375,7 @@ namespace LorraTia
 
                 intTotalCnt = intGDis - 1;
 
-                rangeF1.Formula = "=SUM(F5:F" + intTotalCnt.ToString() + ")" + strSumFormula; //+直接費
+                rangeF1.Formula = "=SUM(F" + (intByouRow + 1).ToString() + ":F" + intTotalCnt.ToString() + ")" + strSumFormula; //+直接費
                 if (intGPer > 0)
                 {
                     SollaVex.Range rangeY1 = range[intGPer, 6];
@@ -2390,7 +2390,7 @@ namespace LorraTia
 
                     intTotalCnt = intGPer - 1;
 
-                    rangeF1.Formula = "=SUM(F5:F" + intTotalCnt.ToString() + ")" + strSumFormula; //+直接費
+                    rangeF1.Formula = "=SUM(F" + (intByouRow + 1).ToString() + ":F" + intTotalCnt.ToString() + ")" + strSumFormula; //+直接費
                 }
 
             }

@@ -1943,7 +1943,7 @@ namespace TSCreatePrintData
                                             //画像塗り方
                                             case "ImagePaintmode":
                                                 {
-                                                    // "regular" maps to Maisuu, which is the only paint
+                                                    // "regular" maps to IMGPAINTMODE.regular, the only paint
                                                     // mode that triggers the size fitting under
                                                     // Position.
                                                     if (nod3.InnerText == "regular")
@@ -2082,7 +2082,7 @@ namespace TSCreatePrintData
                                                             objPicChar.m_ptStart.Y = float.Parse(Y1.Value);
                                                             objPicChar.m_ptEnd.X = float.Parse(X2.Value);
                                                             // When the file exists in Temp and the paint mode is
-                                                            // Maisuu, the image's pixel size replaces the
+                                                            // regular, the image's pixel size replaces the
                                                             // layout's width and height. The size is then scaled
                                                             // to fit the Position box while keeping the aspect
                                                             // ratio.

@@ -204,7 +204,7 @@ namespace CallaRen
                 }
             }
 
-            // Only the circle end shape is drawn; any other non-normal value draws nothing extra.
+            // Only the circle end shape is drawn; any other non-regular value draws nothing extra.
             if (this.m_PenEndcap != PENENDCAP.regular)
             {
                 if (this.m_PenEndcap == PENENDCAP.circle)

@@ -617,13 +617,44 @@ namespace CallaRen
 		public void DispZukei(Graphics m_g, Graphics p_g, float zoomratio, int ViewWidth, int ViewHeight, string strReportFolder,
 		                      string strRuntimeFolder, int FormSize, float PrintPosGap_X, float PrintPosGap_Y, bool ColorDisp)
 		{
+			DrawTable(m_g, zoomratio * m_g.DpiX / 25.4f, zoomratio * m_g.DpiY / 25.4f, PrintPosGap_X, PrintPosGap_Y, strReportFolder, strRuntimeFolder, ColorDisp);
+		}
+
+		/// <summary>
+		/// PDF 作成用: DispZukei と同じ内容(罫線・背景・セルの値・ページ番号・提案データ)を、mm 単位のシート XML の
+		/// 項目(line, rect, text, image)としてページに書く。
+		/// </summary>
+		public override void WritePDF_XML(clsFigure Fig, XmlDocument xmlDocument, XmlElement elem, XmlElement PageName_elem, string ObjName, int LandScape, string NinniImgPath, string TeianImgPath, string ProgramFolder, Graphics g, string ProductFolder, bool ColorDisp)
+		{
+			elem.AppendChild(PageName_elem);
+			clsTable table = (clsTable)Fig;
+			table.m_pdfDocument = xmlDocument;
+			table.m_pdfPage = PageName_elem;
+			try
+			{
+				table.DrawTable(g, 1f, 1f, 0f, 0f, TeianImgPath, ProgramFolder + "\\Runtime", ColorDisp);
+			}
+			finally
+			{
+				table.m_pdfPage = null;
+			}
+		}
+
+		/// <summary>PDF 作成中の書き出し先。null でなければ描く代わりにシート XML の項目を書く。</summary>
+		private XmlDocument m_pdfDocument;
+		private XmlElement m_pdfPage;
+
+		/// <summary>
+		/// 表を描く。kx, ky は mm から描画単位への倍率、PrintPosGap は印刷位置の補正(mm)。
+		/// </summary>
+		private void DrawTable(Graphics m_g, float kx, float ky, float PrintPosGap_X, float PrintPosGap_Y, string strReportFolder,
+		                       string strRuntimeFolder, bool ColorDisp)
+		{
 			if (!m_TableDic.ContainsKey(m_CurrentTableMode))
 			{
 				return;
 			}
 			clsTableSet set = m_TableDic[m_CurrentTableMode];
-			float kx = zoomratio * m_g.DpiX / 25.4f;
-			float ky = zoomratio * m_g.DpiY / 25.4f;
 			m_x = (Math.Min(m_ptStart.X, m_ptEnd.X) - PrintPosGap_X) * kx;
 			m_y = (Math.Min(m_ptStart.Y, m_ptEnd.Y) - PrintPosGap_Y) * ky;
 			m_w = Math.Abs(m_ptEnd.X - m_ptStart.X) * kx;
@@ -651,46 +682,38 @@ namespace CallaRen
 			float fltBottom = m_y + fltTitle + fltRow * set.m_RowCount;
 
 			// 背景: タイトル行、名称列(2列目)、その他
-			using (SolidBrush brTitle = new SolidBrush(TableColor(set.m_TitleBackColor, ColorDisp)))
-			using (SolidBrush brMeisyo = new SolidBrush(TableColor(set.m_MeisyoBackColor, ColorDisp)))
-			using (SolidBrush brOther = new SolidBrush(TableColor(set.m_OtherBackColor, ColorDisp)))
+			FillBox(m_g, TableColor(set.m_TitleBackColor, ColorDisp), new RectangleF(m_x, m_y, fltColX[intColCount] - m_x, fltTitle));
+			for (int i = 0; i < intColCount; i++)
 			{
-				m_g.FillRectangle(brTitle, m_x, m_y, fltColX[intColCount] - m_x, fltTitle);
-				for (int i = 0; i < intColCount; i++)
-				{
-					m_g.FillRectangle(i == 1 ? brMeisyo : brOther, fltColX[i], m_y + fltTitle, fltColX[i + 1] - fltColX[i], fltRow * set.m_RowCount);
-				}
+				FillBox(m_g, TableColor(i == 1 ? set.m_MeisyoBackColor : set.m_OtherBackColor, ColorDisp), new RectangleF(fltColX[i], m_y + fltTitle, fltColX[i + 1] - fltColX[i], fltRow * set.m_RowCount));
 			}
 
 			// 罫線
-			using (Pen pen = new Pen(ColorDisp ? set.m_PenColor : Color.Black, Math.Max(1f, 0.1f * kx)))
+			Color clrPen = ColorDisp ? set.m_PenColor : Color.Black;
+			float fltPen = PenWidth(kx);
+			FrameBox(m_g, clrPen, fltPen, new RectangleF(m_x, m_y, fltColX[intColCount] - m_x, fltBottom - m_y));
+			DrawRule(m_g, clrPen, fltPen, m_x, m_y + fltTitle, fltColX[intColCount], m_y + fltTitle);
+			for (int r = 1; r < set.m_RowCount; r++)
 			{
-				m_g.DrawRectangle(pen, m_x, m_y, fltColX[intColCount] - m_x, fltBottom - m_y);
-				m_g.DrawLine(pen, m_x, m_y + fltTitle, fltColX[intColCount], m_y + fltTitle);
-				for (int r = 1; r < set.m_RowCount; r++)
-				{
-					m_g.DrawLine(pen, m_x, m_y + fltTitle + fltRow * r, fltColX[intColCount], m_y + fltTitle + fltRow * r);
-				}
-				for (int i = 1; i < intColCount; i++)
-				{
-					m_g.DrawLine(pen, fltColX[i], m_y, fltColX[i], fltBottom);
-				}
+				DrawRule(m_g, clrPen, fltPen, m_x, m_y + fltTitle + fltRow * r, fltColX[intColCount], m_y + fltTitle + fltRow * r);
+			}
+			for (int i = 1; i < intColCount; i++)
+			{
+				DrawRule(m_g, clrPen, fltPen, fltColX[i], m_y, fltColX[i], fltBottom);
 			}
 
 			// セルの値: 行 1 がタイトル行の下の 1 行目、列 1 が左端の列
-			using (SolidBrush brFont = new SolidBrush(ColorDisp ? set.m_FontColor : Color.Black))
+			Color clrFont = ColorDisp ? set.m_FontColor : Color.Black;
+			foreach (clsTableDataCell cell in set.lstCell)
 			{
-				foreach (clsTableDataCell cell in set.lstCell)
+				if (string.IsNullOrEmpty(cell.m_Value) || cell.m_Col < 1 || cell.m_Col > intColCount || cell.m_Row < 0 || cell.m_Row > set.m_RowCount)
 				{
-					if (string.IsNullOrEmpty(cell.m_Value) || cell.m_Col < 1 || cell.m_Col > intColCount || cell.m_Row < 0 || cell.m_Row > set.m_RowCount)
-					{
-						continue;
-					}
-					RectangleF rc = (cell.m_Row == 0)
-						? new RectangleF(fltColX[cell.m_Col - 1], m_y, fltColX[cell.m_Col] - fltColX[cell.m_Col - 1], fltTitle)
-						: new RectangleF(fltColX[cell.m_Col - 1], m_y + fltTitle + fltRow * (cell.m_Row - 1), fltColX[cell.m_Col] - fltColX[cell.m_Col - 1], fltRow);
-					DrawCellString(m_g, cell.m_Value, strFontKind, cell.m_FntStyle, rc, cell.m_Alignmet, brFont);
+					continue;
 				}
+				RectangleF rc = (cell.m_Row == 0)
+					? new RectangleF(fltColX[cell.m_Col - 1], m_y, fltColX[cell.m_Col] - fltColX[cell.m_Col - 1], fltTitle)
+					: new RectangleF(fltColX[cell.m_Col - 1], m_y + fltTitle + fltRow * (cell.m_Row - 1), fltColX[cell.m_Col] - fltColX[cell.m_Col - 1], fltRow);
+				DrawCellString(m_g, cell.m_Value, strFontKind, cell.m_FntStyle, rc, cell.m_Alignmet, clrFont);
 			}
 
 			// ページ番号: 表の下に 頁 または 頁/総頁
@@ -711,10 +734,7 @@ namespace CallaRen
 				{
 					pos = FONTPOSITIONMODE.near;
 				}
-				using (SolidBrush brPage = new SolidBrush(ColorDisp ? set.m_FontColor : Color.Black))
-				{
-					DrawCellString(m_g, strPage, strFontKind, FontStyle.Regular, new RectangleF(m_x, fltBottom, fltColX[intColCount] - m_x, fltRow), pos, brPage);
-				}
+				DrawCellString(m_g, strPage, strFontKind, FontStyle.Regular, new RectangleF(m_x, fltBottom, fltColX[intColCount] - m_x, fltRow), pos, clrFont);
 			}
 		}
 
@@ -734,81 +754,74 @@ namespace CallaRen
 			FontStyle fntStyle = FontStyle.Regular;
 			SetFontStyle(m_FontStyle, ref fntStyle);
 
-			using (SolidBrush brFont = new SolidBrush(ColorDisp ? set.m_FontColor : Color.Black))
-			using (Pen pen = new Pen(ColorDisp ? set.m_PenColor : Color.Black, Math.Max(1f, 0.1f * kx)))
+			Color clrFont = ColorDisp ? set.m_FontColor : Color.Black;
+			switch (data.m_TeianDataMode)
 			{
-				switch (data.m_TeianDataMode)
-				{
-					case 0:
+				case 0:
+					{
+						// 任意画像: ページを m_NinniCount 段に分け、画像の下にタイトルと文章、画像の上に番号
+						int intCount = Math.Max(1, m_NinniCount);
+						float fltPanelH = m_h / intCount;
+						RectangleF rcPanel = new RectangleF(m_x, m_y + fltPanelH * (Math.Max(1, data.m_NinniDataNum) - 1), m_w, fltPanelH);
+						RectangleF rcImage = new RectangleF(rcPanel.X, rcPanel.Y, rcPanel.Width, rcPanel.Height - fltLine * 2);
+						if (!data.m_Ninniiblank)
 						{
-							// 任意画像: ページを m_NinniCount 段に分け、画像の下にタイトルと文章、画像の上に番号
-							int intCount = Math.Max(1, m_NinniCount);
-							float fltPanelH = m_h / intCount;
-							RectangleF rcPanel = new RectangleF(m_x, m_y + fltPanelH * (Math.Max(1, data.m_NinniDataNum) - 1), m_w, fltPanelH);
-							RectangleF rcImage = new RectangleF(rcPanel.X, rcPanel.Y, rcPanel.Width, rcPanel.Height - fltLine * 2);
-							if (!data.m_Ninniiblank)
-							{
-								DrawTeianImage(m_g, strReportFolder, data.m_NinniImage, rcImage, ColorDisp);
-							}
-							DrawCellString(m_g, data.m_NinniTitle, strFontKind, fntStyle | FontStyle.Bold, new RectangleF(rcPanel.X, rcImage.Bottom, rcPanel.Width, fltLine), data.m_Alignmet, brFont);
-							DrawCellString(m_g, data.m_NinniText, strFontKind, fntStyle, new RectangleF(rcPanel.X, rcImage.Bottom + fltLine, rcPanel.Width, fltLine), data.m_Alignmet, brFont);
-							foreach (clsNumber num in data.lstNum)
-							{
-								RectangleF rcNum = new RectangleF(rcImage.X + num.m_posX * kx, rcImage.Y + num.m_posY * ky, num.m_szw * kx, num.m_szh * ky);
-								using (SolidBrush brBack = new SolidBrush(TableColor(num.m_backcolor, ColorDisp)))
-								using (SolidBrush brFore = new SolidBrush(ColorDisp ? num.m_forecolor : Color.Black))
-								{
-									m_g.FillRectangle(brBack, rcNum);
-									DrawCellString(m_g, num.m_Num, strFontKind, FontStyle.Regular, rcNum, FONTPOSITIONMODE.center, brFore);
-								}
-							}
+							DrawTeianImage(m_g, strReportFolder, data.m_NinniImage, rcImage, ColorDisp);
 						}
-						break;
-					case 1:
+						DrawCellString(m_g, data.m_NinniTitle, strFontKind, fntStyle | FontStyle.Bold, new RectangleF(rcPanel.X, rcImage.Bottom, rcPanel.Width, fltLine), data.m_Alignmet, clrFont);
+						DrawCellString(m_g, data.m_NinniText, strFontKind, fntStyle, new RectangleF(rcPanel.X, rcImage.Bottom + fltLine, rcPanel.Width, fltLine), data.m_Alignmet, clrFont);
+						foreach (clsNumber num in data.lstNum)
 						{
-							// 部材: 枠、タイトルと説明 3 行、残りに画像(拡大率 % で枠に合わせる)
-							m_g.DrawRectangle(pen, rcCell.X, rcCell.Y, rcCell.Width, rcCell.Height);
-							string[] strLines = { data.m_Title, data.m_Substr_1, data.m_Substr_2, data.m_Substr_3 };
-							for (int i = 0; i < strLines.Length; i++)
-							{
-								DrawCellString(m_g, strLines[i], strFontKind, i == 0 ? (fntStyle | FontStyle.Bold) : fntStyle,
-								               new RectangleF(rcCell.X, rcCell.Y + fltLine * i, rcCell.Width, fltLine), data.m_Alignmet, brFont);
-							}
-							float fltScale = (data.m_fltBuzaiImgScale > 0 ? data.m_fltBuzaiImgScale : 100f) / 100f;
-							RectangleF rcArea = new RectangleF(rcCell.X, rcCell.Y + fltLine * 4, rcCell.Width, rcCell.Height - fltLine * 4);
-							RectangleF rcImage = new RectangleF(rcArea.X + rcArea.Width * (1 - fltScale) / 2, rcArea.Y + rcArea.Height * (1 - fltScale) / 2,
-							                                    rcArea.Width * fltScale, rcArea.Height * fltScale);
-							DrawTeianImage(m_g, strReportFolder, data.m_Value, rcImage, ColorDisp);
+							RectangleF rcNum = new RectangleF(rcImage.X + num.m_posX * kx, rcImage.Y + num.m_posY * ky, num.m_szw * kx, num.m_szh * ky);
+							FillBox(m_g, TableColor(num.m_backcolor, ColorDisp), rcNum);
+							DrawCellString(m_g, num.m_Num, strFontKind, FontStyle.Regular, rcNum, FONTPOSITIONMODE.center, ColorDisp ? num.m_forecolor : Color.Black);
 						}
-						break;
-					case 2:
+					}
+					break;
+				case 1:
+					{
+						// 部材: 枠、タイトルと説明 3 行、残りに画像(拡大率 % で枠に合わせる)
+						FrameBox(m_g, ColorDisp ? set.m_PenColor : Color.Black, PenWidth(kx), rcCell);
+						string[] strLines = { data.m_Title, data.m_Substr_1, data.m_Substr_2, data.m_Substr_3 };
+						for (int i = 0; i < strLines.Length; i++)
 						{
-							// 付属画像: 枠の中に横に並べる(付属画像はランタイムフォルダ)
-							int intImages = data.lstFuzokuImage.Count;
-							for (int i = 0; i < intImages; i++)
-							{
-								RectangleF rcImage = new RectangleF(rcCell.X + rcCell.Width / intImages * i, rcCell.Y, rcCell.Width / intImages, rcCell.Height);
-								DrawTeianImage(m_g, strRuntimeFolder, data.lstFuzokuImage[i], rcImage, ColorDisp);
-							}
+							DrawCellString(m_g, strLines[i], strFontKind, i == 0 ? (fntStyle | FontStyle.Bold) : fntStyle,
+							               new RectangleF(rcCell.X, rcCell.Y + fltLine * i, rcCell.Width, fltLine), data.m_Alignmet, clrFont);
 						}
-						break;
-					case 3:
+						float fltScale = (data.m_fltBuzaiImgScale > 0 ? data.m_fltBuzaiImgScale : 100f) / 100f;
+						RectangleF rcArea = new RectangleF(rcCell.X, rcCell.Y + fltLine * 4, rcCell.Width, rcCell.Height - fltLine * 4);
+						RectangleF rcImage = new RectangleF(rcArea.X + rcArea.Width * (1 - fltScale) / 2, rcArea.Y + rcArea.Height * (1 - fltScale) / 2,
+						                                    rcArea.Width * fltScale, rcArea.Height * fltScale);
+						DrawTeianImage(m_g, strReportFolder, data.m_Value, rcImage, ColorDisp);
+					}
+					break;
+				case 2:
+					{
+						// 付属画像: 枠の中に横に並べる(付属画像はランタイムフォルダ)
+						int intImages = data.lstFuzokuImage.Count;
+						for (int i = 0; i < intImages; i++)
 						{
-							// 表紙: タイトルを中央、工事名と会社名をその下
-							float fltTitleH = fltLine * 2;
-							float fltMid = m_y + m_h / 2;
-							DrawCellString(m_g, data.m_Title, strFontKind, fntStyle | FontStyle.Bold, new RectangleF(m_x, fltMid - fltTitleH, m_w, fltTitleH), FONTPOSITIONMODE.center, brFont);
-							DrawCellString(m_g, data.m_KoujiName, strFontKind, fntStyle, new RectangleF(m_x, fltMid + fltLine, m_w, fltLine), FONTPOSITIONMODE.center, brFont);
-							DrawCellString(m_g, data.m_CompanyName, strFontKind, fntStyle, new RectangleF(m_x, fltMid + fltLine * 3, m_w, fltLine), FONTPOSITIONMODE.center, brFont);
+							RectangleF rcImage = new RectangleF(rcCell.X + rcCell.Width / intImages * i, rcCell.Y, rcCell.Width / intImages, rcCell.Height);
+							DrawTeianImage(m_g, strRuntimeFolder, data.lstFuzokuImage[i], rcImage, ColorDisp);
 						}
-						break;
-					case 4:
-						{
-							// ライン: 枠の上端に文字列
-							DrawCellString(m_g, data.m_LineData, strFontKind, fntStyle, new RectangleF(rcCell.X, rcCell.Y, rcCell.Width, fltLine), FONTPOSITIONMODE.near, brFont);
-						}
-						break;
-				}
+					}
+					break;
+				case 3:
+					{
+						// 表紙: タイトルを中央、工事名と会社名をその下
+						float fltTitleH = fltLine * 2;
+						float fltMid = m_y + m_h / 2;
+						DrawCellString(m_g, data.m_Title, strFontKind, fntStyle | FontStyle.Bold, new RectangleF(m_x, fltMid - fltTitleH, m_w, fltTitleH), FONTPOSITIONMODE.center, clrFont);
+						DrawCellString(m_g, data.m_KoujiName, strFontKind, fntStyle, new RectangleF(m_x, fltMid + fltLine, m_w, fltLine), FONTPOSITIONMODE.center, clrFont);
+						DrawCellString(m_g, data.m_CompanyName, strFontKind, fntStyle, new RectangleF(m_x, fltMid + fltLine * 3, m_w, fltLine), FONTPOSITIONMODE.center, clrFont);
+					}
+					break;
+				case 4:
+					{
+						// ライン: 枠の上端に文字列
+						DrawCellString(m_g, data.m_LineData, strFontKind, fntStyle, new RectangleF(rcCell.X, rcCell.Y, rcCell.Width, fltLine), FONTPOSITIONMODE.near, clrFont);
+					}
+					break;
 			}
 		}
 
@@ -835,18 +848,49 @@ namespace CallaRen
 			}
 			float fltRatio = Math.Min(rc.Width / fltW, rc.Height / fltH);
 			RectangleF rcDest = new RectangleF(rc.X + (rc.Width - fltW * fltRatio) / 2, rc.Y + (rc.Height - fltH * fltRatio) / 2, fltW * fltRatio, fltH * fltRatio);
+			if (m_pdfPage != null)
+			{
+				XmlElement file = m_pdfDocument.CreateElement("file");
+				file.InnerText = strPath;
+				PdfItem("image", rcDest, Color.Black, 0f).AppendChild(file);
+				return;
+			}
 			mclsLead.PaintImageF(m_g, rcDest, Leadtools.RasterPaintProperties.Default, ColorDisp);
 		}
 
 		/// <summary>
 		/// 文字列を枠の高さに合うフォントで、配置に従って枠の中に描く。
 		/// </summary>
-		private void DrawCellString(Graphics m_g, string strValue, string strFontKind, FontStyle fntStyle, RectangleF rc, FONTPOSITIONMODE align, Brush br)
+		private void DrawCellString(Graphics m_g, string strValue, string strFontKind, FontStyle fntStyle, RectangleF rc, FONTPOSITIONMODE align, Color clr)
 		{
 			if (string.IsNullOrEmpty(strValue) || rc.Height <= 0)
 			{
 				return;
 			}
+			if (m_pdfPage != null)
+			{
+				// mm の枠: 文字の高さは枠の 0.7、幅を測って配置に合わせた左上を書く
+				float fltSize = rc.Height * 0.7f;
+				float fltWidth;
+				using (Font fntMm = new Font(strFontKind, fltSize, fntStyle, GraphicsUnit.Millimeter))
+				{
+					fltWidth = Math.Min(rc.Width, m_g.MeasureString(strValue, fntMm).Width / m_g.DpiX * 25.4f);
+				}
+				float fltX = (align == FONTPOSITIONMODE.far) ? rc.Right - fltWidth
+				           : (align == FONTPOSITIONMODE.center) ? rc.X + (rc.Width - fltWidth) / 2 : rc.X;
+				XmlElement item = PdfItem("text", new RectangleF(fltX, rc.Y + (rc.Height - fltSize) / 2, fltWidth, fltSize), clr, 0f);
+				XmlElement font = m_pdfDocument.CreateElement("font");
+				font.SetAttribute("name", strFontKind);
+				font.SetAttribute("size", fltSize.ToString());
+				font.SetAttribute("bold", (fntStyle & FontStyle.Bold) != 0 ? "1" : "0");
+				font.SetAttribute("italic", (fntStyle & FontStyle.Italic) != 0 ? "1" : "0");
+				item.AppendChild(font);
+				XmlElement data = m_pdfDocument.CreateElement("data");
+				data.InnerText = strValue;
+				item.AppendChild(data);
+				return;
+			}
+			using (Brush br = new SolidBrush(clr))
 			using (Font fnt = new Font(strFontKind, rc.Height * 0.7f, fntStyle, GraphicsUnit.Pixel))
 			using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
 			{
@@ -873,6 +917,80 @@ namespace CallaRen
 			}
 			int intGray = (int)(clr.R * 0.299f + clr.G * 0.587f + clr.B * 0.114f);
 			return Color.FromArgb(intGray, intGray, intGray);
+		}
+
+		/// <summary>罫線の太さ: 0.1mm、画面では 1 画素以上。</summary>
+		private float PenWidth(float kx)
+		{
+			return (m_pdfPage != null) ? 0.1f : Math.Max(1f, 0.1f * kx);
+		}
+
+		private void FillBox(Graphics m_g, Color clr, RectangleF rc)
+		{
+			if (m_pdfPage != null)
+			{
+				XmlElement back = m_pdfDocument.CreateElement("backcolor");
+				back.SetAttribute("r", clr.R.ToString());
+				back.SetAttribute("g", clr.G.ToString());
+				back.SetAttribute("b", clr.B.ToString());
+				back.SetAttribute("fill", "1");
+				PdfItem("rect", rc, clr, 0f).AppendChild(back);
+				return;
+			}
+			using (SolidBrush br = new SolidBrush(clr))
+			{
+				m_g.FillRectangle(br, rc);
+			}
+		}
+
+		private void FrameBox(Graphics m_g, Color clr, float fltWidth, RectangleF rc)
+		{
+			if (m_pdfPage != null)
+			{
+				PdfItem("rect", rc, clr, fltWidth);
+				return;
+			}
+			using (Pen pen = new Pen(clr, fltWidth))
+			{
+				m_g.DrawRectangle(pen, rc.X, rc.Y, rc.Width, rc.Height);
+			}
+		}
+
+		private void DrawRule(Graphics m_g, Color clr, float fltWidth, float x1, float y1, float x2, float y2)
+		{
+			if (m_pdfPage != null)
+			{
+				PdfItem("line", RectangleF.FromLTRB(x1, y1, x2, y2), clr, fltWidth);
+				return;
+			}
+			using (Pen pen = new Pen(clr, fltWidth))
+			{
+				m_g.DrawLine(pen, x1, y1, x2, y2);
+			}
+		}
+
+		/// <summary>シート XML の項目(位置 mm、色、線の太さ)をページに足す。</summary>
+		private XmlElement PdfItem(string strType, RectangleF rc, Color clr, float fltWidth)
+		{
+			XmlElement item = m_pdfDocument.CreateElement("item");
+			item.SetAttribute("type", strType);
+			item.SetAttribute("disp", "0");
+			m_pdfPage.AppendChild(item);
+			XmlElement position = m_pdfDocument.CreateElement("position");
+			position.SetAttribute("sx", rc.Left.ToString());
+			position.SetAttribute("sy", rc.Top.ToString());
+			position.SetAttribute("ex", rc.Right.ToString());
+			position.SetAttribute("ey", rc.Bottom.ToString());
+			item.AppendChild(position);
+			XmlElement color = m_pdfDocument.CreateElement("color");
+			color.SetAttribute("r", clr.R.ToString());
+			color.SetAttribute("g", clr.G.ToString());
+			color.SetAttribute("b", clr.B.ToString());
+			item.AppendChild(color);
+			XmlElement width = m_pdfDocument.CreateElement("width");
+			width.SetAttribute("value", fltWidth.ToString());
+			item.AppendChild(width);
+			return item;
 		}
 
 		#endregion

@@ -54,6 +54,7 @@ namespace VelvaDex
                 tile.DispMode = 1;
                 tile.PlanFile = strPlanFile;
                 tile.ProgramDir = mstrProgramDir;
+                tile.label2.Content = strPlan;
                 tilePanel.Children.Add(tile);
 
                 clsSearchItem item = new clsSearchItem();
@@ -204,16 +205,6 @@ namespace VelvaDex
             {
                 ShowPlans();
             }
-        }
-
-        private void btnTeianBoard_Click(object sender, RoutedEventArgs e)
-        {
-            wndAppExecMsg dlg = new wndAppExecMsg();
-            dlg.Owner = this;
-            dlg.WindowTitle = "MyPlanManager";
-            dlg.WindowMessage = "提案ボードを起動します。";
-            dlg.AppType = 1;
-            dlg.ShowDialog();
         }
 
         private void btnBasicFlat_Click(object sender, RoutedEventArgs e)

@@ -46,6 +46,8 @@ namespace ZentaTra
             {
                 cmbSelPage.SelectedIndex = 0;
             }
+            // The host is laid out, and gets its first size change, only once the pages are ready.
+            windowsFormsHost1.Visibility = Visibility.Visible;
         }
 
         /// <summary>
@@ -143,11 +145,13 @@ namespace ZentaTra
                 }
                 bool blnHyousi2 = (strObj == "TEM2" || strObj == "TEM6" || strObj == "TEM8");
 
-                // 表ごとにセルを読み、ページ数を数える
+                // 表ごとにセルを読み、ページ数を数える。表紙2 に同じ種類の表があれば、表紙2 の表はその 1 ページ、
+                // 明細の表は表紙2 に出した行の後から続ける(TSCreatePrintData の表紙2 用の読み込み)。
                 List<clsTable> lstTable = new List<clsTable>();
                 List<List<clsTableDataCell>> lstCells = new List<List<clsTableDataCell>>();
                 List<List<clsTeianSiryouData>> lstTeian = new List<List<clsTeianSiryouData>>();
-                List<int> lstRows = new List<int>();
+                List<int> lstTablePages = new List<int>();
+                List<int> lstFirstTotal = new List<int>();
                 int intPages = 1;
                 foreach (clsFigure figure in cCreatePrintdata.lstFigure)
                 {
@@ -158,11 +162,24 @@ namespace ZentaTra
                     }
                     int intRows = table.m_TableDic[table.m_CurrentTableMode].m_RowCount;
                     int intTablePages = 1;
+                    int intFirstTotal = 0;
+                    bool blnCover2 = false;
+                    clsFigure refTable = table;
+                    cCreatePrintdata.lstTableData = new List<clsTableDataCell>();
                     List<clsTableDataCell> cells;
                     if (table.m_TableType == "工事内訳")
                     {
                         string strData = strTemp + "\\KoujiUtiwake.xml";
-                        cCreatePrintdata.ReadKoujiUtiwakeRendoData(strData, table, LayoutDataFolder, ProductFolder, m_FormKind, ref cCreatePrintdata.lstTableData);
+                        intFirstTotal = 11;
+                        blnCover2 = GetHyousi2KoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) > 0;
+                        if (blnCover2)
+                        {
+                            cCreatePrintdata.ReadKoujiUtiwakeRendoData(strData, ref refTable, LayoutDataFolder, ProductFolder, blnHyousi2, m_FormKind);
+                        }
+                        else
+                        {
+                            cCreatePrintdata.ReadKoujiUtiwakeRendoData(strData, table, LayoutDataFolder, ProductFolder, m_FormKind, ref cCreatePrintdata.lstTableData);
+                        }
                         int intCnt = blnHyousi2 ? GetHyousi2KoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) : GetKoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
                         intRows = (intCnt > 0) ? intCnt : intRows;
                         intTablePages = GetKoujiAllPageCnt(intRows, intRows, table, GetKoujiUtiwakeDataRowCnt(strData, table), cCreatePrintdata.lstTableData);
@@ -171,7 +188,16 @@ namespace ZentaTra
                     else if (table.m_TableType == "内訳明細")
                     {
                         string strData = strTemp + "\\Utiwake.xml";
-                        cCreatePrintdata.ReadUtiwakeMeisaiRendoData(strData, table, LayoutDataFolder, m_FormKind, ref cCreatePrintdata.lstTableData);
+                        intFirstTotal = 11;
+                        blnCover2 = GetHyousi2UtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) > 0;
+                        if (blnCover2)
+                        {
+                            cCreatePrintdata.ReadUtiwakeMeisaiRendoData(strData, ref refTable, LayoutDataFolder, blnHyousi2, m_FormKind, ProductFolder);
+                        }
+                        else
+                        {
+                            cCreatePrintdata.ReadUtiwakeMeisaiRendoData(strData, table, LayoutDataFolder, m_FormKind, ref cCreatePrintdata.lstTableData);
+                        }
                         int intCnt = blnHyousi2 ? GetHyousi2UtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) : GetUtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
                         intRows = (intCnt > 0) ? intCnt : intRows;
                         int intDataRow = GetUtiwakeDataRowCnt(strData, table, table.m_KoujiGoukeiDisp, intRows, table.m_blnPageChange, table.m_GoukeiDisp);
@@ -181,9 +207,18 @@ namespace ZentaTra
                     else if (table.m_TableType == "発注明細")
                     {
                         string strData = strTemp + "\\Hacyu.xml";
-                        cCreatePrintdata.ReadHaccyuMeisaiRendoData(strData, table, LayoutDataFolder, m_FormKind, ref cCreatePrintdata.lstTableData, 0);
+                        intFirstTotal = 8;
+                        blnCover2 = GetHyousi2HacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) > 0;
                         int intCnt = blnHyousi2 ? GetHyousi2HacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) : GetHacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
                         intRows = (intCnt > 0) ? intCnt : intRows;
+                        if (blnCover2)
+                        {
+                            cCreatePrintdata.ReadHaccyuMeisaiRendoData(strData, table, LayoutDataFolder, blnHyousi2, m_FormKind, intRows);
+                        }
+                        else
+                        {
+                            cCreatePrintdata.ReadHaccyuMeisaiRendoData(strData, table, LayoutDataFolder, m_FormKind, ref cCreatePrintdata.lstTableData, 0);
+                        }
                         int intDataRow = GetHaccyuMeisaiDataRowCnt(strData, table, table.m_KoujiGoukeiDisp, table.m_blnPageChange, cCreatePrintdata.m_HCHacyugaku, intRows, table.m_GoukeiDisp);
                         intTablePages = GetHacyuAllPageCnt(intRows, intRows, table, intDataRow, cCreatePrintdata.lstTableData);
                         m_HacyuTablePageCnt = intTablePages;
@@ -210,11 +245,16 @@ namespace ZentaTra
                         table.m_NinniCount = cCreatePrintdata.lstTeianData.FindAll(data => data.m_TeianDataMode == 0).Count;
                         table.m_TableDic[table.m_CurrentTableMode].lstTeianData = new List<clsTeianSiryouData>(cCreatePrintdata.lstTeianData);
                     }
+                    if (blnHyousi2 && blnCover2)
+                    {
+                        intTablePages = 1;
+                    }
                     cells = (table.m_TableType == "提案資料") ? new List<clsTableDataCell>() : new List<clsTableDataCell>(cCreatePrintdata.lstTableData);
                     lstTable.Add(table);
                     lstCells.Add(cells);
                     lstTeian.Add(table.m_TableDic[table.m_CurrentTableMode].lstTeianData);
-                    lstRows.Add(Math.Max(1, intRows));
+                    lstTablePages.Add(intTablePages);
+                    lstFirstTotal.Add(intFirstTotal);
                     intPages = Math.Max(intPages, intTablePages);
                 }
 
@@ -224,7 +264,9 @@ namespace ZentaTra
                     for (int t = 0; t < lstTable.Count; t++)
                     {
                         clsTableSet set = lstTable[t].m_TableDic[lstTable[t].m_CurrentTableMode];
-                        set.lstCell = CellsOfPage(lstCells[t], lstRows[t], intPage, intPages);
+                        // 明細の表(合計の属性のある表)は行でページに分け、ほかの表(面積表など)は 1 ページ目に出す
+                        set.lstCell = (lstFirstTotal[t] > 0) ? clsPageCells.CellsOfPage(lstCells[t], lstFirstTotal[t], intPage, lstTablePages[t])
+                                    : (intPage == 0) ? lstCells[t] : new List<clsTableDataCell>();
                         set.lstTeianData = lstTeian[t].FindAll(data => data.m_PageNum == intPage + 1 || (intPage == 0 && data.m_PageNum == 0));
                         lstTable[t].m_strPageNum = (intPage + 1).ToString();
                         lstTable[t].m_strAllPageNum = intPages.ToString();
@@ -261,17 +303,23 @@ namespace ZentaTra
             }
             return cCreatePrintdata.m_PrintHyoshi1;
         }
+    }
 
+    /// <summary>表のセルをページに分ける(WPF によらない)。</summary>
+    public static class clsPageCells
+    {
         /// <summary>
-        /// 1 ページ分のセル: 行 1 からの明細行は intRows 行ずつのページへ、合計の行(属性 11～15)は最後のページへ。
+        /// 1 ページ分のセル: 読み込みは明細行を表の行数で行 1 へ折り返し、折り返すごとに次のページになる。
+        /// 合計の行(属性 intFirstTotal からの 5 つ)は表の最後のページ(intPages 目)へ。
         /// </summary>
-        public static List<clsTableDataCell> CellsOfPage(List<clsTableDataCell> cells, int intRows, int intPage, int intPages)
+        public static List<clsTableDataCell> CellsOfPage(List<clsTableDataCell> cells, int intFirstTotal, int intPage, int intPages)
         {
             List<clsTableDataCell> lstPage = new List<clsTableDataCell>();
+            int intCellPage = 0;
+            int intLastRow = 0;
             foreach (clsTableDataCell cell in cells)
             {
-                bool blnTotal = cell.m_Attr >= 11 && cell.m_Attr <= 15;
-                if (blnTotal)
+                if (cell.m_Attr >= intFirstTotal && cell.m_Attr <= intFirstTotal + 4)
                 {
                     if (intPage == intPages - 1)
                     {
@@ -279,11 +327,14 @@ namespace ZentaTra
                     }
                     continue;
                 }
-                if (cell.m_Row >= 1 && (cell.m_Row - 1) / intRows == intPage)
+                if (cell.m_Row < intLastRow)
                 {
-                    clsTableDataCell onPage = new clsTableDataCell(cell);
-                    onPage.m_Row = cell.m_Row - intPage * intRows;
-                    lstPage.Add(onPage);
+                    intCellPage++;
+                }
+                intLastRow = cell.m_Row;
+                if (intCellPage == intPage)
+                {
+                    lstPage.Add(cell);
                 }
             }
             return lstPage;

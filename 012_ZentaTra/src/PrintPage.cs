@@ -278,7 +278,7 @@ namespace ZentaTra
                         {
                             CallaRen.clsPicture pic = new CallaRen.clsPicture();
                             pic = (CallaRen.clsPicture)(this.cReportData.lstFigure[i]);
-                            // Pictures marked Temp are read from the product Temp folder. All
+                            // Pictures marked hyousigazou are read from the product Temp folder. All
                             // other pictures are read from the layout data folder. Thumbnails are
                             // not used when printing.
                             if (this.cReportData.lstFigure[i].m_ImageSelectmode == CallaRen.IMGSELECTMODE.hyousigazou)
@@ -308,7 +308,7 @@ namespace ZentaTra
                         {
                             CallaRen.clsTable tbl = new CallaRen.clsTable();
                             tbl = (CallaRen.clsTable)(this.cReportData.lstFigure[i]);
-                            // Tables marked Temp are skipped completely and print nothing.
+                            // Tables marked hyousigazou are skipped completely and print nothing.
                             if (this.cReportData.lstFigure[i].m_ImageSelectmode != CallaRen.IMGSELECTMODE.hyousigazou)
                             {
                                 // This table type is centred on a fixed 297 x 210 sheet, with a

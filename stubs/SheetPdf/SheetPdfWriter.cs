@@ -1,5 +1,5 @@
 // Stand-in for the PDF maker that 012's TEMPDF mode hands its "sheet" XML to (not part of this source). It draws each
-// page's items - lines, rectangles, ellipses, texts and images, positions in mm - into a PDF, handing on to PDFsharp.
+// page's items - lines, rectangles, circles (ellipses), texts and images, positions in mm - into a PDF, handing on to PDFsharp.
 // Fonts are found through fontconfig, so Japanese text needs a font with Japanese glyphs on the machine.
 using System;
 using System.Collections.Generic;
@@ -96,7 +96,7 @@ namespace SheetPdf
                         g.DrawRectangle(pen, box);
                     }
                     break;
-                case "ellipse":
+                case "circle":
                     if (fill != null)
                     {
                         g.DrawEllipse(pen, fill, box);
