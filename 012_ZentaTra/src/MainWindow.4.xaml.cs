@@ -171,7 +171,8 @@ namespace ZentaTra
                     {
                         string strData = strTemp + "\\KoujiUtiwake.xml";
                         intFirstTotal = 11;
-                        blnCover2 = GetHyousi2KoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) > 0;
+                        int intCover2Cnt = GetHyousi2KoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
+                        blnCover2 = intCover2Cnt > 0;
                         if (blnCover2)
                         {
                             cCreatePrintdata.ReadKoujiUtiwakeRendoData(strData, ref refTable, LayoutDataFolder, ProductFolder, blnHyousi2, m_FormKind);
@@ -180,7 +181,7 @@ namespace ZentaTra
                         {
                             cCreatePrintdata.ReadKoujiUtiwakeRendoData(strData, table, LayoutDataFolder, ProductFolder, m_FormKind, ref cCreatePrintdata.lstTableData);
                         }
-                        int intCnt = blnHyousi2 ? GetHyousi2KoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) : GetKoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
+                        int intCnt = blnHyousi2 ? intCover2Cnt : GetKoujiTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
                         intRows = (intCnt > 0) ? intCnt : intRows;
                         intTablePages = GetKoujiAllPageCnt(intRows, intRows, table, GetKoujiUtiwakeDataRowCnt(strData, table), cCreatePrintdata.lstTableData);
                         m_KoujiTablePageCnt = intTablePages;
@@ -189,7 +190,8 @@ namespace ZentaTra
                     {
                         string strData = strTemp + "\\Utiwake.xml";
                         intFirstTotal = 11;
-                        blnCover2 = GetHyousi2UtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) > 0;
+                        int intCover2Cnt = GetHyousi2UtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
+                        blnCover2 = intCover2Cnt > 0;
                         if (blnCover2)
                         {
                             cCreatePrintdata.ReadUtiwakeMeisaiRendoData(strData, ref refTable, LayoutDataFolder, blnHyousi2, m_FormKind, ProductFolder);
@@ -198,7 +200,7 @@ namespace ZentaTra
                         {
                             cCreatePrintdata.ReadUtiwakeMeisaiRendoData(strData, table, LayoutDataFolder, m_FormKind, ref cCreatePrintdata.lstTableData);
                         }
-                        int intCnt = blnHyousi2 ? GetHyousi2UtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) : GetUtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
+                        int intCnt = blnHyousi2 ? intCover2Cnt : GetUtiwakeTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
                         intRows = (intCnt > 0) ? intCnt : intRows;
                         int intDataRow = GetUtiwakeDataRowCnt(strData, table, table.m_KoujiGoukeiDisp, intRows, table.m_blnPageChange, table.m_GoukeiDisp);
                         intTablePages = GetUtiwakeAllPageCnt(intRows, intRows, table, intDataRow, cCreatePrintdata.lstTableData);
@@ -208,8 +210,9 @@ namespace ZentaTra
                     {
                         string strData = strTemp + "\\Hacyu.xml";
                         intFirstTotal = 8;
-                        blnCover2 = GetHyousi2HacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) > 0;
-                        int intCnt = blnHyousi2 ? GetHyousi2HacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind) : GetHacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
+                        int intCover2Cnt = GetHyousi2HacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
+                        blnCover2 = intCover2Cnt > 0;
+                        int intCnt = blnHyousi2 ? intCover2Cnt : GetHacyuTableCnt(LayoutDataFolder, ProductFolder, m_FormKind);
                         intRows = (intCnt > 0) ? intCnt : intRows;
                         if (blnCover2)
                         {
