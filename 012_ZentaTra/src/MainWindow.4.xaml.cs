@@ -99,6 +99,12 @@ namespace ZentaTra
             }
         }
 
+        /// <summary>表紙2 のページか(TEM2, TEM6, TEM8)。</summary>
+        private static bool IsCover2Page(string strObj)
+        {
+            return strObj == "TEM2" || strObj == "TEM6" || strObj == "TEM8";
+        }
+
         /// <summary>LAYOUTSETTING.INI の SIZE: 0 横、1 縦。</summary>
         private int ReadLayoutSize(string LayoutDataFolder)
         {
@@ -143,7 +149,7 @@ namespace ZentaTra
                 {
                     continue;
                 }
-                bool blnHyousi2 = (strObj == "TEM2" || strObj == "TEM6" || strObj == "TEM8");
+                bool blnHyousi2 = IsCover2Page(strObj);
 
                 // 表ごとにセルを読み、ページ数を数える。表紙2 に同じ種類の表があれば、表紙2 の表はその 1 ページ、
                 // 明細の表は表紙2 に出した行の後から続ける(TSCreatePrintData の表紙2 用の読み込み)。
@@ -300,7 +306,7 @@ namespace ZentaTra
                     case "実行予算書": return cCreatePrintdata.m_PrintJiltukoyosan;
                 }
             }
-            if (strObj == "TEM2" || strObj == "TEM6" || strObj == "TEM8")
+            if (IsCover2Page(strObj))
             {
                 return cCreatePrintdata.m_PrintHyoshi2;
             }
