@@ -109,14 +109,25 @@ namespace DataFilter
             // polygon winds.
             s = 0;
             index = 0;
-            // Unlike the search above, this loop reads every vertex, so a null entry throws here.
+            // Like the search above, this loop skips null entries; each edge runs to the next
+            // non-null vertex.
             if (index < vertices.Count)
             {
                 do
                 {
-                    u1 = vertices[(index + 1) % vertices.Count].X - vertices[index].X;
-                    v1 = vertices[(index + 1) % vertices.Count].Y - vertices[index].Y;
-                    w1 = vertices[(index + 1) % vertices.Count].Z - vertices[index].Z;
+                    if (null == vertices[index])
+                    {
+                        index = index + 1;
+                        continue;
+                    }
+                    int next = (index + 1) % vertices.Count;
+                    while (null == vertices[next])
+                    {
+                        next = (next + 1) % vertices.Count;
+                    }
+                    u1 = vertices[next].X - vertices[index].X;
+                    v1 = vertices[next].Y - vertices[index].Y;
+                    w1 = vertices[next].Z - vertices[index].Z;
                     s = ((vertices[index].Y + v1 * 0.5) *
                        (w1 * nx) + (vertices[index].Z + w1 * 0.5) *
                        (u1 * ny) +
@@ -187,6 +198,11 @@ namespace DataFilter
                             do
                             {
                                 vertex3 = face.Vertices[index2];
+                                if (null == vertex3)
+                                {
+                                    index2 = index2 + 1;
+                                    continue;
+                                }
                                 start.X = vertex3.X - origin.X;
                                 start.Y = vertex3.Y - origin.Y;
                                 start.Z = vertex3.Z - origin.Z;
@@ -196,6 +212,11 @@ namespace DataFilter
                                     do
                                     {
                                         vertex3 = face.Vertices[from];
+                                        if (null == vertex3)
+                                        {
+                                            from = from + 1;
+                                            continue;
+                                        }
                                         end.X = vertex3.X - origin.X;
                                         end.Y = vertex3.Y - origin.Y;
                                         end.Z = vertex3.Z - origin.Z;
