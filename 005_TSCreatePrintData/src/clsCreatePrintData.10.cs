@@ -119,7 +119,7 @@ namespace TSCreatePrintData
                                         break;
                                     // <NinniNumber> ※ループ
                                     case "NinniNumber":
-                                        XmlNodeList xnlNinniNumberItems = xNodeTuple.SelectNodes("NinniNumber");
+                                        XmlNodeList xnlNinniNumberItems = xChildNode.SelectNodes("self::NinniNumber");
                                         for (int cnt = 0; cnt < xnlNinniNumberItems.Count; cnt++)
                                         {
                                             
