@@ -40,11 +40,11 @@ namespace TSCreatePrintData
 
             if (System.IO.File.Exists(FilePath))
             {
-                // Load sits outside the try, so a malformed file throws its XmlException to the
-                // caller. The message box in the catch below does not handle it.
-                xDoc.Load(FilePath);
+                // Load sits inside the try, so a malformed file's XmlException is shown by the
+                // message box in the catch below.
                 try
                 {
+                    xDoc.Load(FilePath);
                     XmlElement xRoot = xDoc.DocumentElement;
 
                     XmlNodeList UtData = xRoot.GetElementsByTagName("UtData");
@@ -157,6 +157,7 @@ namespace TSCreatePrintData
                     if (!Hyousi2)
                     {
                         #region  表紙2無し展開時
+                        m_intUtiwakeTableStartIndex = 0;
                         // The two branches differ only in the page-change flag they force onto the
                         // cover-2 table. The count from GetUtiwakeTableDataRowCnt therefore
                         // follows the same page-switch rule as the main table.
