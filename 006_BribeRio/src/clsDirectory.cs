@@ -65,8 +65,8 @@ namespace BribeRio
 		/// <returns>string;インストールディレクトリ</returns>
 		public string GetAppInstallDirectory(int nAppCode)
         {
-			// Starts as "" so an HKLM failure by exception leaves "" rather than null, and then
-			// the HKCU fallback below is skipped.
+			// Starts as "" so an HKLM failure by exception leaves "" rather than null; both ""
+			// and null send the lookup on to the HKCU fallback below.
 			string	strInstall	=	"";
 
 			// The code is zero-padded to at least two digits, so 3 gives ...\PLANNERPRO\03\FILES
@@ -89,7 +89,7 @@ namespace BribeRio
 			}
 
 			//HKLM档诀
-			if ( strInstall == null )
+			if ( string.IsNullOrEmpty ( strInstall ) )
             {
 				//HKCU
 				string strHKCU = mstrKeyNameHKCU;
@@ -130,7 +130,7 @@ namespace BribeRio
 		/// <returns>string;アプリデータディレクトリ</returns>
 		public string GetAppDataInstallDirectory(int nAppCode)
         {
-			// Same "" versus null rule as the install lookup: only a null from an opened key
+			// Same "" versus null rule as the install lookup: either "" or null
 			// triggers the HKCU fallback.
 			string	strInstall	=	"";
 
@@ -151,7 +151,7 @@ namespace BribeRio
 			}
 
 			//HKLM万諀
-			if ( strInstall == null ){
+			if ( string.IsNullOrEmpty ( strInstall ) ){
 				//HKCU
 				string strHKCU = mstrKeyNameHKCU;
 
@@ -186,8 +186,8 @@ namespace BribeRio
 		/// <returns>指定した名前の値。 valueName が見つからない場合は null。</returns>
 		public object GetRegData(int nAppCode,string strKeyName,string strItemName)
         {
-			// Stays null when the HKLM key is missing, so unlike the directory lookups this method
-			// always falls back to HKCU on any miss.
+			// Stays null when the HKLM key is missing, so like the directory lookups this method
+			// falls back to HKCU on any miss.
 			object objData = null;
 
 
