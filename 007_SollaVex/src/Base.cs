@@ -338,7 +338,8 @@ namespace SollaVex {
         [Optional]object TextVisualLayout
         ) {
       _workbook.SaveAs( Filename, FileFormat, Password, WriteResPassword,
-          ReadOnlyRecommended, CreateBackup, AccessMode, ConflictResolution,
+          ReadOnlyRecommended, CreateBackup,
+          AccessMode == 0 ? Excel.XlSaveAsAccessMode.xlNoChange : AccessMode, ConflictResolution,
           AddToMru, TextCodepage, TextVisualLayout );
     }
 
