@@ -820,7 +820,11 @@ namespace CallaRen
                         {
                             Pen wPen;
                             wPen = new Pen(Brush.Color, 1.5f);
-                            ptStartWork = new PointF(0, LinePosY + 5);
+                            // The underline sits at the bottom of the line, one FontSize below
+                            // LinePosY, as in the branch without letter spacing.
+                            ptStartWork = new PointF(0, LinePosY + m_FontSize / Pen_z * m_g.DpiY / 25.4f);
+                            ptEndWork = new PointF(LineWidth, LinePosY + m_FontSize / Pen_z * m_g.DpiY / 25.4f);
+                            m_g.DrawLine(wPen, ptStartWork.X, ptStartWork.Y, ptEndWork.X, ptEndWork.Y);
 
                         }
 
@@ -971,11 +975,10 @@ namespace CallaRen
                         //2008/11/27 追加
                         Pen wPen;
                         wPen = new Pen(Brush.Color, 1.5f);
-                        // The vertical underline is placed from m_ptStart, not from ptWork, and it
-                        // ignores the print gap, so it follows the box's start point whatever
-                        // anchor is chosen.
-                        ptStartWork = new PointF(m_ptStart.X / Pen_z * m_g.DpiX / 25.4f + LinePosXBackup, m_ptStart.Y / Pen_z * m_g.DpiY / 25.4f);
-                        ptEndWork = new PointF(m_ptStart.X / Pen_z * m_g.DpiX / 25.4f + LinePosXBackup, m_ptStart.Y / Pen_z * m_g.DpiY / 25.4f + LinePosYBackup);
+                        // The vertical underline is placed from ptWork with the print gap removed,
+                        // so it follows the text whatever anchor is chosen.
+                        ptStartWork = new PointF((ptWork.X - PrintPosGap_X) / Pen_z * m_g.DpiX / 25.4f + LinePosXBackup, (ptWork.Y - PrintPosGap_Y) / Pen_z * m_g.DpiY / 25.4f);
+                        ptEndWork = new PointF((ptWork.X - PrintPosGap_X) / Pen_z * m_g.DpiX / 25.4f + LinePosXBackup, (ptWork.Y - PrintPosGap_Y) / Pen_z * m_g.DpiY / 25.4f + LinePosYBackup);
                         m_g.DrawLine(wPen, ptStartWork.X + 2, ptStartWork.Y, ptEndWork.X + 2, ptEndWork.Y);
 
                     }
