@@ -278,6 +278,7 @@ namespace CallaRen
             var brush = new SolidBrush(Color.White);
             // An opaque fill uses FillColor as it is. A see-through fill keeps the same RGB with
             // alpha 128, so what lies beneath shows through about half.
+            brush.Dispose();
             if (!m_LucidFlag)
             {
                 brush = new SolidBrush(m_FillColor);
@@ -352,6 +353,8 @@ namespace CallaRen
             // 円の外周線を描く
             m_g.DrawEllipse(blackPen, m_x / scale * m_g.DpiX / 25.4f, m_y / scale * m_g.DpiY / 25.4f,
             m_w / scale * m_g.DpiX / 25.4f, m_h / scale * m_g.DpiY / 25.4f);
+            blackPen.Dispose();
+            brush.Dispose();
         }
 
         /// <summary>
@@ -369,10 +372,6 @@ namespace CallaRen
             // gives ≈ 75.6 px.
             float x, y, width, height;
             float scale = (1 / zoomratio);
-            // ペンのセット
-            new Pen(m_PenColor, m_PenWidth / scale * m_g.DpiX / 25.4f);
-            // 白ブラシのセット
-            new SolidBrush(m_FillColor);
             // 灰色ペンのセット
             var graypen = new Pen(Color.FromArgb(255, 230, 230, 230));
             // Start and end can lie in any order, depending on which way the user dragged. They
@@ -589,6 +588,7 @@ namespace CallaRen
                 (float)(m_ptCenter.Y * m_g.DpiY / 25.4f / scale - 3.3), 7, 7);
             }
 
+            graypen.Dispose();
         }
 
         /// <summary>
