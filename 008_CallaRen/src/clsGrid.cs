@@ -124,7 +124,7 @@ namespace CallaRen
             PointF gen = new PointF((float)Math.Round((this.m_Lspace + GridWd) / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero), (float)Math.Round(pictureBox.Height - this.m_Bspace / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero));
             //
             PointF tst = new PointF((float)Math.Round(this.m_Lspace / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero), (float)Math.Round((this.m_Tspace + GridWd) / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero));
-            PointF ten = new PointF((float)Math.Round(pictureBox.Width - this.m_Lspace / dr * m_g.DpiX / 25.4F, 2, MidpointRounding.AwayFromZero), (float)Math.Round((this.m_Tspace + GridWd) / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero));
+            PointF ten = new PointF((float)Math.Round(pictureBox.Width - this.m_Rspace / dr * m_g.DpiX / 25.4F, 2, MidpointRounding.AwayFromZero), (float)Math.Round((this.m_Tspace + GridWd) / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero));
 
             //用紙原点の点
             PointF s = new PointF((float)Math.Round(this.m_Lspace / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero), (float)Math.Round((this.m_Tspace) / dr * m_g.DpiY / 25.4F, 2, MidpointRounding.AwayFromZero));
