@@ -357,7 +357,9 @@ namespace CallaRen
             if (ColorDisp == false)
             {
                 // Grayscale is applied to the converted copy only; srcImage stays in colour.
-                paintImg = CreateGrayscaleImage(paintImg);
+                Image colorImg = paintImg;
+                paintImg = CreateGrayscaleImage(colorImg);
+                colorImg.Dispose();
             }
             g.DrawImage(paintImg, rc.X, rc.Y, rc.Width, rc.Height);
             if (paintImg != null)
@@ -383,7 +385,9 @@ namespace CallaRen
             // such as white.
             if (ColorDisp == false)
             {
-                paintImg = CreateGrayscaleImage(paintImg);
+                Image colorImg = paintImg;
+                paintImg = CreateGrayscaleImage(colorImg);
+                colorImg.Dispose();
             }
             //----------
 
@@ -394,6 +398,8 @@ namespace CallaRen
             bmpTmp.MakeTransparent(clr);
             //-------------
             g.DrawImage(bmpTmp, rc.X, rc.Y, rc.Width, rc.Height);
+            bmpTmp.Dispose();
+            paintImg.Dispose();
         }
         /// <summary>
         /// 画像のサイズを変更して表示（旧式）←クリッピング問題あり？
@@ -415,6 +421,8 @@ namespace CallaRen
             Image resizeImg = newImg.ConvertToGdiPlusImage();
 
             g.DrawImage(resizeImg, rc.X, rc.Y, rc.Width, rc.Height);
+            resizeImg.Dispose();
+            newImg.Dispose();
         }
 
         /// <summary>
@@ -442,10 +450,14 @@ namespace CallaRen
             {
                 // Grayscale is applied after resizing, which is cheaper when rc is smaller than
                 // the source.
-                resizeImg = CreateGrayscaleImage(resizeImg);
+                Image colorImg = resizeImg;
+                resizeImg = CreateGrayscaleImage(colorImg);
+                colorImg.Dispose();
             }
 
             g.DrawImage(resizeImg, rc.X, rc.Y, rc.Width, rc.Height);
+            resizeImg.Dispose();
+            newImg.Dispose();
         }
         /// <summary>
         /// 透明色を付けて、画像のサイズを変更して表示
@@ -472,6 +484,9 @@ namespace CallaRen
             bmp.MakeTransparent(clr);
 
             g.DrawImage(bmp, rc.X, rc.Y, rc.Width, rc.Height);
+            bmp.Dispose();
+            resizeImg.Dispose();
+            newImg.Dispose();
         }
         /// <summary>
         /// 透明色を付けて、画像のサイズを変更して表示
@@ -497,7 +512,9 @@ namespace CallaRen
             // compared against gray pixels when ColorDisp is false.
             if (ColorDisp == false)
             {
-                resizeImg = CreateGrayscaleImage(resizeImg);
+                Image colorImg = resizeImg;
+                resizeImg = CreateGrayscaleImage(colorImg);
+                colorImg.Dispose();
             }
 
 
@@ -506,6 +523,9 @@ namespace CallaRen
             bmp.MakeTransparent(clr);
 
             g.DrawImage(bmp, rc.X, rc.Y, rc.Width, rc.Height);
+            bmp.Dispose();
+            resizeImg.Dispose();
+            newImg.Dispose();
         }
 #endregion
         /// <summary>
@@ -528,6 +548,7 @@ namespace CallaRen
 
             // Paint the resized image on the screen
             newImg.Paint(g, rc, prop);
+            newImg.Dispose();
         }
 
         /// <summary>

@@ -91,6 +91,12 @@ namespace Leadtools
             return new Bitmap(Bitmap);
         }
 
+        /// <summary>Releases the bitmap.</summary>
+        public void Dispose()
+        {
+            Bitmap.Dispose();
+        }
+
         public RasterImageGdiPlusGraphicsContainer CreateGdiPlusGraphics()
         {
             return new RasterImageGdiPlusGraphicsContainer(Graphics.FromImage(Bitmap));
