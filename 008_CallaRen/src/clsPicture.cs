@@ -173,7 +173,7 @@ namespace CallaRen
                 if (File.Exists(strImgFolderPath + "\\" + sTargetFileName) == true)
                 {
                     //Ψζp(zΤΝΆρ(ΰ))
-                    mclsLead.LoadImage(strImgFolderPath + sTargetFileName);
+                    mclsLead.LoadImage(strImgFolderPath + "\\" + sTargetFileName);
                     //ζΚΙζ`
                     //wΘ΅ΜΘ΅`Ζ―]Πέθ
                     if (m_ImageSelectmode == IMGSELECTMODE.hyousigazou && m_SetHyousiexist == false)
