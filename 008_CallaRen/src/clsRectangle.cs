@@ -335,14 +335,14 @@ namespace CallaRen
 
             m_ptLtop = new PointF(ptWorkLtop.X, ptWorkLtop.Y);
             m_ptLbottom = new PointF(ptWorkLtop.X, ptWorkRbottom.Y);
-            m_ptRtop = new PointF(ptWorkRbottom.X, m_ptStart.Y);
+            m_ptRtop = new PointF(ptWorkRbottom.X, ptWorkLtop.Y);
 
             // Midpoint of the vertical span. For example, top 10 and bottom 30 gives 10 + 20 / 2 =
             // 20.
             m_ptLcenter = new PointF(ptWorkLtop.X, Math.Abs((ptWorkLtop.Y) + (ptWorkRbottom.Y - ptWorkLtop.Y) / 2.0F));
             m_ptRcenter = new PointF(ptWorkRbottom.X, Math.Abs((ptWorkLtop.Y) + (ptWorkRbottom.Y - ptWorkLtop.Y) / 2.0F));
 
-            m_ptRbottom = new PointF(ptWorkRbottom.X, m_ptEnd.Y);
+            m_ptRbottom = new PointF(ptWorkRbottom.X, ptWorkRbottom.Y);
 
 
             m_ptCtop = new PointF(Math.Abs((ptWorkLtop.X) + (ptWorkRbottom.X - ptWorkLtop.X) / 2.0F), ptWorkLtop.Y);
@@ -365,7 +365,7 @@ namespace CallaRen
 
             if (m_Haitikijun != HAITIKIJUN.rightbottom)
             {
-                m_g.FillRectangle(Brushes.White, (float)(m_ptRbottom.X * m_g.DpiX / 25.4F / zoomratio_l - 3.3), (float)(m_ptEnd.Y * m_g.DpiY / 25.4F / zoomratio_l - 3.3), 7, 7);
+                m_g.FillRectangle(Brushes.White, (float)(m_ptRbottom.X * m_g.DpiX / 25.4F / zoomratio_l - 3.3), (float)(m_ptRbottom.Y * m_g.DpiY / 25.4F / zoomratio_l - 3.3), 7, 7);
                 m_g.DrawRectangle(Pens.Black, (float)(m_ptRbottom.X * m_g.DpiX / 25.4F / zoomratio_l - 3.3), (float)(m_ptRbottom.Y * m_g.DpiY / 25.4F / zoomratio_l - 3.3), 7, 7);
             }
 
