@@ -653,7 +653,6 @@ namespace CallaRen
                 {
                     float CharWidth = 0;
                     float ywork = 0;
-                    float yplus = 0;
                     float CharWidthWork = 0;
                     pt = new PointF((mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F, (mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F);
                     //回転する場合その点を基準と回転させる。
@@ -717,7 +716,11 @@ namespace CallaRen
                         if (m_UnderLineflag == true)
                         {
                             Pen Pen = new Pen(FillBrush.Color, 1.5f);
-                            PointF StartPoint = new PointF(0, yplus + 5);
+                            // The underline sits at the bottom of the line, one font size below
+                            // ywork, and runs under the characters and the spacing between them.
+                            PointF StartPoint = new PointF(0, ywork + (float)m_FontSize / InverseRatio * m_g.DpiY / 25.4F);
+                            PointF EndPoint = new PointF(CharWidth + (chararry2str.Length - 1) * m_FontSpace / InverseRatio * m_g.DpiX / 25.4F, StartPoint.Y);
+                            m_g.DrawLine(Pen, StartPoint.X, StartPoint.Y, EndPoint.X, EndPoint.Y);
                         }
                         if (m_Fontdirection == FONTDIRECTIONMODE.rotation)
                         {
@@ -826,10 +829,9 @@ namespace CallaRen
                             else
                             {
                                 sfs.Alignment = StringAlignment.Near;
-                                // This branch uses m_ptStart instead of mP, so these characters
-                                // are placed from the box's start point, not from the anchor
-                                // origin.
-                                m_g.DrawString(str[I].ToString(), gFont, FillBrush, ((((float)this.m_ptStart.X - PrintPosGap_X) / InverseRatio) * m_g.DpiX / 25.4F) + CharTotalWidth - CharWidthWork + m_FontSize * m_g.DpiX / 25.4F / 4F * zoomratio, (((float)this.m_ptStart.Y - PrintPosGap_Y) / InverseRatio) * m_g.DpiY / 25.4F + ywork + (I * m_FontSpace / InverseRatio * m_g.DpiY / 25.4F));
+                                // This branch places these characters from the anchor origin
+                                // mP, like the other characters in the column.
+                                m_g.DrawString(str[I].ToString(), gFont, FillBrush, ((((float)mP.X - PrintPosGap_X) / InverseRatio) * m_g.DpiX / 25.4F) + CharTotalWidth - CharWidthWork + m_FontSize * m_g.DpiX / 25.4F / 4F * zoomratio, (((float)mP.Y - PrintPosGap_Y) / InverseRatio) * m_g.DpiY / 25.4F + ywork + (I * m_FontSpace / InverseRatio * m_g.DpiY / 25.4F));
                             }
                         }
                         else
@@ -851,10 +853,10 @@ namespace CallaRen
                     if (m_UnderLineflag == true)
                     {
                         Pen Pen = new Pen(FillBrush.Color, 1.5f);
-                        PointF StartPoint = new PointF(((float)this.m_ptStart.X / InverseRatio * m_g.DpiX / 25.4F) + CharTotalWidth, (float)this.m_ptStart.Y / InverseRatio * m_g.DpiY / 25.4F);
-                        PointF EndPoint = new PointF(((float)this.m_ptStart.X / InverseRatio * m_g.DpiX / 25.4F) + CharTotalWidth, ((float)this.m_ptStart.Y / InverseRatio * m_g.DpiY / 25.4F) + CharWidth);
+                        PointF StartPoint = new PointF(((float)mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F + CharTotalWidth, ((float)mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F);
+                        PointF EndPoint = new PointF(((float)mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F + CharTotalWidth, ((float)mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F + CharWidth);
                         // The underline is drawn as a vertical line 2 px to the right of the
-                        // column edge.
+                        // column edge, from the anchor origin mP like the characters.
                         m_g.DrawLine(Pen, StartPoint.X + (float)2, StartPoint.Y, EndPoint.X + (float)2, EndPoint.Y);
                     }
                     CharWidth = 0F;
