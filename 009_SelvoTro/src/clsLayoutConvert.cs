@@ -1164,6 +1164,11 @@ namespace SelvoTro
                 //旧ユーザカスタムカラーを作成する
                 //カスタムカラーセクションを指定して、SECTIONからキーを取得
                 uint uintResult = GetPrivateProfileStringByByteArray("CUSTOMCOLOR", null, "16777215", Buffer, (uint)Buffer.Length, strOldCustomClr);
+                // A section without keys has no colours to convert, so the file is left as it is.
+                if (uintResult == 0)
+                {
+                    return;
+                }
                 //TempArrayに取り出したカラーを格納
                 string str = System.Text.Encoding.Default.GetString(Buffer, 0, (int)uintResult - 1);
 
