@@ -88,6 +88,15 @@ namespace VelvaDex
                 System.Windows.Forms.MessageBoxDefaultButton.Button2);
                 if (reso == System.Windows.Forms.DialogResult.Yes)
                 {
+                    try
+                    {
+                        Directory.Delete(lnk.Link, true);
+                    }
+                    catch
+                    {
+                        MessageBox.Show("フォルダを削除できませんでした。", "フォルダ削除", MessageBoxButton.OK, MessageBoxImage.Warning);
+                        return;
+                    }
                     // lnk.Tab (1 DXF, 2 Images, 3 TeianData) chooses which field to blank; only
                     // the first matching entry is cleared.
                     for (int j = 0; j < mlstDirs.Count; j++)
@@ -118,9 +127,8 @@ namespace VelvaDex
                             }
                         }
                     }
-                    // Blanking the path first keeps the rebuilt list from showing the deleted
+                    // Blanking the path keeps the rebuilt list from showing the deleted
                     // folder again.
-                    Directory.Delete(lnk.Link, true);
                     // リスト更新
                     TabViewAdd();
                 }
@@ -212,6 +220,17 @@ namespace VelvaDex
             for (int i = 0; i < vw.listView1.SelectedItems.Count; i++)
             {
                 LinkFileData lnk = (LinkFileData)vw.listView1.SelectedItems[i];
+                if (Directory.Exists(lnk.Link))
+                {
+                    try
+                    {
+                        Directory.Delete(lnk.Link, true);
+                    }
+                    catch
+                    {
+                        continue;
+                    }
+                }
                 for (int j = 0; j < mlstDirs.Count; j++)
                 {
                     clsSearchItem item = mlstDirs[j];
@@ -239,10 +258,6 @@ namespace VelvaDex
                             break;
                         }
                     }
-                }
-                if (Directory.Exists(lnk.Link))
-                {
-                    Directory.Delete(lnk.Link, true);
                 }
 
             }
