@@ -353,7 +353,10 @@ namespace VelvaDex
             double tempValue;
 
             strTemp = this.textBox1.Text;
-            tempValue = System.Convert.ToDouble(strTemp);
+            if (double.TryParse(strTemp, out tempValue) == false)
+            {
+                tempValue = 0;
+            }
             if (tempValue < dbmAreaMin)
             {
                 System.Windows.MessageBox.Show("モジュールは6mm以上を入力して下さい。", "モジュール設定",
