@@ -36,11 +36,15 @@ namespace ZentaTra
 
 
         /// <summary>
-        /// The first argument selects the mode: TEMCONV, TEMPRINT, TEMPDF or TEM. e.Args[0] is read
-        /// before any length check, so starting with no arguments throws.
+        /// The first argument selects the mode: TEMCONV, TEMPRINT, TEMPDF or TEM. Starting with no
+        /// arguments selects no mode, as an unknown first argument does.
         /// </summary>
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            if (e.Args.Length == 0)
+            {
+                return;
+            }
 
             // TEMCONV expects exactly one more argument, MT, KY or HC; anything else shuts down
             // without converting.
