@@ -420,6 +420,10 @@ namespace ZentaTra
                             }
 
                         }
+                        else
+                        {
+                            lRowStep += 1;
+                        }
                     }
                     else if (PageChg == true)
                     {
@@ -735,8 +739,8 @@ namespace ZentaTra
 
                     int Cnt = 0;
                     int Row = 0;
-                    // Once this is set, every later node takes one extra line, because the flag is
-                    // never cleared.
+                    // When this is set, the current node takes one extra line; it is cleared after
+                    // that line is counted.
                     bool SyougouPageChg = false;
                     int iloop;
                     for (iloop = 0; iloop < nodes.Count; iloop++)
@@ -793,6 +797,7 @@ namespace ZentaTra
                                     Cnt += 1;
                                     Row += 1;
                                 }
+                                SyougouPageChg = false;
 
                             }
                         }
