@@ -37,11 +37,11 @@ namespace ZentaTra {
             // refers to, so only the file itself is read.
             _XmlDocument.XmlResolver = null;
 
-            // Load sits outside the try, so a malformed file or a missing path throws to the
-            // caller instead of reaching the message box below.
-            _XmlDocument.Load(path);  // XMLの取り込み
-
             try {
+                // Load sits inside the try, so a malformed file or a missing path reaches the
+                // message box below.
+                _XmlDocument.Load(path);  // XMLの取り込み
+
                 // ドキュメントエレメントの取得
                 XmlElement _XmlElement = _XmlDocument.DocumentElement;
 
@@ -202,6 +202,10 @@ namespace ZentaTra {
 
               }
               catch ( XmlException e )
+              {
+                System.Windows.Forms.MessageBox.Show( e.Message );
+              }
+              catch ( System.IO.IOException e )
               {
                 System.Windows.Forms.MessageBox.Show( e.Message );
               }
