@@ -1027,11 +1027,17 @@ namespace ZentaTra
             {
                 image.Dispose();
             }
-            // This bitmap grows with the square of the zoom. Example: 1123 x 794 at zoom 4 is
-            // about 4492 x 3176 pixels.
-            image = new Bitmap(pictureBox1.ClientSize.Width, pictureBox1.ClientSize.Height);
+            // At zoom 400% or more the bitmap is limited to the same pixel budget as the
+            // background thumbnail below, and the drawing is scaled down to fit it.
+            float fltRenderScale = 1f;
+            if (this.m_zoomRatio >= 4)
+            {
+                fltRenderScale = (float)Math.Min(1.0, Math.Sqrt(891662.0 * 16 / ((double)pictureBox1.ClientSize.Width * pictureBox1.ClientSize.Height)));
+            }
+            image = new Bitmap((int)(pictureBox1.ClientSize.Width * fltRenderScale), (int)(pictureBox1.ClientSize.Height * fltRenderScale));
             Graphics g = Graphics.FromImage(image);
             g.Clear(Color.White);
+            g.ScaleTransform(fltRenderScale, fltRenderScale);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             for (int iData = 0; iData < this.cReportData.lstFigure.Count; iData++)
