@@ -26,14 +26,12 @@ namespace TSCreatePrintData
             xmldoc.XmlResolver = null;
             if (File.Exists(FilePath))
             {
-                // Load runs before the try, so a malformed file throws to the caller instead of
-                // showing the message box below.
-                xmldoc.Load(FilePath);                                                                // ＸＭＬデータを読み込む
                 // The catch covers only XmlException. A FormatException from int.Parse or
                 // float.Parse, or a NullReferenceException from a missing attribute, still reaches
                 // the caller.
                 try
                 {
+                    xmldoc.Load(FilePath);                                                                // ＸＭＬデータを読み込む
                     XmlElement root = xmldoc.DocumentElement;
 
                     XmlNodeList xnlPages = root.GetElementsByTagName("Page");

@@ -33,12 +33,9 @@ namespace TSCreatePrintData
                 return;
             }
 
-            // Load runs before the try block. An XmlException from a malformed file therefore
-            // reaches the caller instead of the message box.
-            xmldoc.Load(FilePath);
-
             try
             {
+                xmldoc.Load(FilePath);
                 XmlElement xmlrootelem = xmldoc.DocumentElement;     //ルートを取得
 
                 XmlNodeList itemNodeLst = xmlrootelem.GetElementsByTagName("MensekiItem");
@@ -183,10 +180,9 @@ namespace TSCreatePrintData
                 return;
             }
 
-            xmldoc.Load(FilePath);
-
             try
             {
+                xmldoc.Load(FilePath);
                 XmlElement xmlrootelem = xmldoc.DocumentElement;     //ルートを取得
 
                 XmlNodeList itemNodeLst = xmlrootelem.GetElementsByTagName("TokkiItem");
@@ -253,10 +249,9 @@ namespace TSCreatePrintData
                 return;
             }
 
-            xmldoc.Load(FilePath);
-
             try
             {
+                xmldoc.Load(FilePath);
                 XmlElement xmlrootelem = xmldoc.DocumentElement;     //ルートを取得
 
                 // All KwData elements anywhere under the root are collected in document order.

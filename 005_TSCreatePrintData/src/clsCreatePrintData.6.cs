@@ -37,12 +37,9 @@ namespace TSCreatePrintData
             // settings change, and the caller gets an empty list.
             if (System.IO.File.Exists(FilePath) == true)
             {
-                // A malformed file throws here, outside the try block below, so its XmlException
-                // reaches the caller rather than the message box.
-                xdoc.Load(FilePath);
-
                 try
                 {
+                    xdoc.Load(FilePath);
                     XmlElement root = xdoc.DocumentElement;
                     // This matches UtData elements at any depth, in document order. That order
                     // sets the order in which rows are filled.

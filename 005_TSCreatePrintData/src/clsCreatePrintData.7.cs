@@ -29,9 +29,9 @@ namespace TSCreatePrintData
             // counter unchanged.
             if (System.IO.File.Exists(FilePath) == true)
             {
-                xml.Load(FilePath);
                 try
                 {
+                    xml.Load(FilePath);
                     XmlElement root = xml.DocumentElement;
                     XmlNodeList nodeList = root.GetElementsByTagName("UtData");
 
@@ -218,9 +218,9 @@ namespace TSCreatePrintData
             xml.XmlResolver = null;
             if (System.IO.File.Exists(FilePath) == true)
             {
-                xml.Load(FilePath);
                 try
                 {
+                    xml.Load(FilePath);
                     XmlElement root = xml.DocumentElement;
                     XmlNodeList nodeList = root.GetElementsByTagName("UtData");
 

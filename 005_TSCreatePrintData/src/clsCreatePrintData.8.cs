@@ -33,11 +33,9 @@ namespace TSCreatePrintData
             // If the file does not exist, nothing is read and the list stays empty.
             if (System.IO.File.Exists(FilePath) == true)
             {
-                // Load sits outside the try. A malformed file therefore throws to the caller
-                // instead of showing the message box.
-                xmlDoc.Load(FilePath);
                 try
                 {
+                    xmlDoc.Load(FilePath);
                     System.Xml.XmlElement rootElement = xmlDoc.DocumentElement;
 
                     //行が追加した場合に発注明細のタグを以下のように定義しているため

@@ -36,12 +36,9 @@ namespace TSCreatePrintData
 
             if (File.Exists(FilePath))
             {
-                // Load sits outside the try block, so an XmlException from a malformed file goes
-                // to the caller and is not shown by the MessageBox below.
-                cDocument.Load(FilePath);
-
                 try
                 {
+                    cDocument.Load(FilePath);
                     XmlElement cRoot = cDocument.DocumentElement;
                     XmlNodeList cNodeList1 = cRoot.GetElementsByTagName("UtData");
 

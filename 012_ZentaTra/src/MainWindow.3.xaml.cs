@@ -500,11 +500,9 @@ namespace ZentaTra
             XmlDocument xDocument = new XmlDocument();
             if (System.IO.File.Exists(FilePath))
             {
-                // Load runs outside the try, so a malformed file throws to the caller instead of
-                // showing the message box.
-                xDocument.Load(FilePath);
                 try
                 {
+                    xDocument.Load(FilePath);
                     XmlElement xRoot = xDocument.DocumentElement;
 
                     XmlNodeList nodes = xRoot.GetElementsByTagName("KwData");
@@ -584,9 +582,9 @@ namespace ZentaTra
             XmlDocument xDocument = new XmlDocument();
             if (System.IO.File.Exists(FilePath))
             {
-                xDocument.Load(FilePath);
                 try
                 {
+                    xDocument.Load(FilePath);
                     XmlElement xRoot = xDocument.DocumentElement;
 
                     XmlNodeList nodes = xRoot.GetElementsByTagName("UtData");
@@ -730,9 +728,9 @@ namespace ZentaTra
             XmlDocument xDocument = new XmlDocument();
             if (System.IO.File.Exists(FilePath))
             {
-                xDocument.Load(FilePath);
                 try
                 {
+                    xDocument.Load(FilePath);
                     XmlElement xRoot = xDocument.DocumentElement;
 
                     XmlNodeList nodes = xRoot.GetElementsByTagName("UtData");
