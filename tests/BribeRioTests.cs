@@ -22,6 +22,28 @@ namespace Tests
         }
 
         [Fact]
+        public void PerUserInstallIsFoundWhenTheMachineKeyIsMissing()
+        {
+            string unused = TestRegistry.Root;
+            try
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\LANROVO\ザ・提案ボード\FILES"))
+                {
+                    key.SetValue("INSTALL_DIRECTORY", "/home/user/teian/");
+                    key.SetValue("APPDATA_DIRECTORY", "/home/user/teian-data/");
+                }
+
+                clsDirectory dir = new clsDirectory();
+                Assert.Equal("/home/user/teian/", dir.GetAppInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_TEIAN));
+                Assert.Equal("/home/user/teian-data/", dir.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_TEIAN));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\LANROVO");
+            }
+        }
+
+        [Fact]
         public void MissingKeyGivesEmptyFolderAndNoSetting()
         {
             string unused = TestRegistry.Root;

@@ -80,6 +80,11 @@ namespace Tests
             Assert.Equal("1.0", doc.DocumentElement.GetAttribute("Ver"));
             XmlNodeList colours = doc.SelectNodes("/ArrayOfInt/int");
             Assert.Equal(new[] { "255", "65280", "16777215" }, new[] { colours[0].InnerText, colours[1].InnerText, colours[2].InnerText });
+
+            // A later run meets the converted file, which has no colour section, and leaves it as it is.
+            new clsLayoutConvert().LayoutConvert_VB_CustomColor(old, old, layout, 0);
+            doc.Load(Path.Combine(layout, "CustomColor.dat"));
+            Assert.Equal(3, doc.SelectNodes("/ArrayOfInt/int").Count);
         }
     }
 }

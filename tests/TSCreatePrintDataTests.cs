@@ -137,6 +137,7 @@ namespace Tests
             create.lstFigure = new List<clsFigure> { teian };
             create.ReadGTateguRendoData(Path.Combine(Data, "Teian.xml"), teian, false);
             Assert.Contains(create.lstTeianData, t => t.m_NinniTitle == "外観" && t.m_NinniImage == "img1.bmp");
+            Assert.Equal(new[] { "1", "2" }, create.lstTeianData.Find(t => t.m_NinniTitle == "外観").lstNum.ConvertAll(n => n.m_Num).ToArray());
         }
 
         [Fact]
