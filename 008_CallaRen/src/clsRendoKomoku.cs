@@ -718,7 +718,7 @@ namespace CallaRen
                             Pen Pen = new Pen(FillBrush.Color, 1.5f);
                             // The underline sits at the bottom of the line, one font size below
                             // ywork, and runs under the characters and the spacing between them.
-                            PointF StartPoint = new PointF(0, ywork + (float)m_FontSize / InverseRatio * m_g.DpiY / 25.4F);
+                            PointF StartPoint = new PointF(0, ywork + m_FontSize / InverseRatio * m_g.DpiY / 25.4F);
                             PointF EndPoint = new PointF(CharWidth + (chararry2str.Length - 1) * m_FontSpace / InverseRatio * m_g.DpiX / 25.4F, StartPoint.Y);
                             m_g.DrawLine(Pen, StartPoint.X, StartPoint.Y, EndPoint.X, EndPoint.Y);
                         }
@@ -831,7 +831,7 @@ namespace CallaRen
                                 sfs.Alignment = StringAlignment.Near;
                                 // This branch places these characters from the anchor origin
                                 // mP, like the other characters in the column.
-                                m_g.DrawString(str[I].ToString(), gFont, FillBrush, ((((float)mP.X - PrintPosGap_X) / InverseRatio) * m_g.DpiX / 25.4F) + CharTotalWidth - CharWidthWork + m_FontSize * m_g.DpiX / 25.4F / 4F * zoomratio, (((float)mP.Y - PrintPosGap_Y) / InverseRatio) * m_g.DpiY / 25.4F + ywork + (I * m_FontSpace / InverseRatio * m_g.DpiY / 25.4F));
+                                m_g.DrawString(str[I].ToString(), gFont, FillBrush, ((mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F) + CharTotalWidth - CharWidthWork + m_FontSize * m_g.DpiX / 25.4F / 4F * zoomratio, (mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F + ywork + (I * m_FontSpace / InverseRatio * m_g.DpiY / 25.4F));
                             }
                         }
                         else
@@ -853,8 +853,8 @@ namespace CallaRen
                     if (m_UnderLineflag == true)
                     {
                         Pen Pen = new Pen(FillBrush.Color, 1.5f);
-                        PointF StartPoint = new PointF(((float)mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F + CharTotalWidth, ((float)mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F);
-                        PointF EndPoint = new PointF(((float)mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F + CharTotalWidth, ((float)mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F + CharWidth);
+                        PointF StartPoint = new PointF((mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F + CharTotalWidth, (mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F);
+                        PointF EndPoint = new PointF((mP.X - PrintPosGap_X) / InverseRatio * m_g.DpiX / 25.4F + CharTotalWidth, (mP.Y - PrintPosGap_Y) / InverseRatio * m_g.DpiY / 25.4F + CharWidth);
                         // The underline is drawn as a vertical line 2 px to the right of the
                         // column edge, from the anchor origin mP like the characters.
                         m_g.DrawLine(Pen, StartPoint.X + (float)2, StartPoint.Y, EndPoint.X + (float)2, EndPoint.Y);
