@@ -9,16 +9,16 @@ namespace Tests
         [Fact]
         public void FindsInstallAndDataFoldersAndSettingOfAnApp()
         {
-            TestRegistry.SeedFiles(0, "/opt/planner/", "/srv/planner/");
+            TestRegistry.SeedFiles((int)clsDirectory.enAppCode.eTSAPP_PLANNER, "/opt/planner/", "/srv/planner/");
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\LANROVO\PLANNERPRO\00\Settings"))
             {
                 key.SetValue("NEW_MODULE", 910);
             }
 
             clsDirectory dir = new clsDirectory();
-            Assert.Equal("/opt/planner/", dir.GetAppInstallDirectory(0));
-            Assert.Equal("/srv/planner/", dir.GetAppDataInstallDirectory(0));
-            Assert.Equal(910, (int)dir.GetRegData(0, "Settings", "NEW_MODULE"));
+            Assert.Equal("/opt/planner/", dir.GetAppInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_PLANNER));
+            Assert.Equal("/srv/planner/", dir.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_PLANNER));
+            Assert.Equal(910, (int)dir.GetRegData((int)clsDirectory.enAppCode.eTSAPP_PLANNER, "Settings", "NEW_MODULE"));
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(appData, "Master"));
             File.WriteAllText(Path.Combine(appData, "Master", "PrintMaster.ini"),
                 "[印刷設定]\n単価印刷=1\n[内訳明細設定]\n備考印刷=1\nページ切替え=1\nページ番号=2\n");
-            TestRegistry.SeedFiles(10, "/opt/eigyou", appData);
+            TestRegistry.SeedFiles((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM, "/opt/eigyou", appData);
             return appData;
         }
 

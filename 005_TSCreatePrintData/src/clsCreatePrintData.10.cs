@@ -52,8 +52,8 @@ namespace TSCreatePrintData
                     clsDirectory cDir = new clsDirectory();
                     // Handling and material images resolve against the Report folder. Attachment
                     // images use the Runtime folder set on the entries further down.
-                    string strImageDir = cDir.GetAppDataInstallDirectory(10) + "\\Report";
-                    string strBuzaiDir = cDir.GetAppInstallDirectory(10) + "\\Runtime";
+                    string strImageDir = cDir.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM) + "\\Report";
+                    string strBuzaiDir = cDir.GetAppInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM) + "\\Runtime";
                     
                     for (int i = 0; i < xnlPages.Count; i++)                                            // ページ分ループ
                     {

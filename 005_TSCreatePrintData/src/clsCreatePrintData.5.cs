@@ -60,7 +60,7 @@ namespace TSCreatePrintData
                     BribeRio.clsDirectory cDir = new BribeRio.clsDirectory();
                     // The same application-data folder locates PrintMaster.ini for all print
                     // settings below and is passed on when the cover-2 layout is read.
-                    string strDir = cDir.GetAppDataInstallDirectory(10);
+                    string strDir = cDir.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                     //単価のデフォルト値
                     StringBuilder sbIniValue = new StringBuilder(1024);
@@ -103,7 +103,7 @@ namespace TSCreatePrintData
                             cTable = (clsTable)lstFigure[i];
 
                             cDir = new BribeRio.clsDirectory();
-                            strDir = cDir.GetAppDataInstallDirectory(10);
+                            strDir = cDir.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
                             sbIniValue = new StringBuilder(1024);
                             GetPrivateProfileString("内訳明細設定", "ページ切替え", "0", sbIniValue, (uint)sbIniValue.Capacity, strDir + "\\Master\\PrintMaster.ini");
                             // The meaning is inverted: "0" (also the default) turns page switching

@@ -54,7 +54,7 @@ namespace TSCreatePrintData
                     BribeRio.clsDirectory clsDirObjectFolder = new BribeRio.clsDirectory();
                     // The INI path is this folder plus \Master\PrintMaster.ini. Each read below
                     // falls back to "0" when the key is missing.
-                    string stfDirNameFoldFolder = clsDirObjectFolder.GetAppDataInstallDirectory(10);
+                    string stfDirNameFoldFolder = clsDirObjectFolder.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                     StringBuilder stbGetTanka = new StringBuilder(1024);
                     // Only the exact text "1" turns unit prices on. A missing key, "0", or any
@@ -101,7 +101,7 @@ namespace TSCreatePrintData
                             BribeRio.clsDirectory clsDirObject = new BribeRio.clsDirectory();
                             // The same folder is looked up again for each matching table. It gives
                             // the same INI path as the first lookup.
-                            string stfDirNameFold = clsDirObject.GetAppDataInstallDirectory(10);
+                            string stfDirNameFold = clsDirObject.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                             StringBuilder stbPageKirikae = new StringBuilder(1024);
                             // The default "0" means page changes are on when the key is missing.

@@ -40,7 +40,7 @@ namespace TSCreatePrintData
 
                     //単価表示
                     BribeRio.clsDirectory subDirectory = new BribeRio.clsDirectory();
-                    string subPath = subDirectory.GetAppDataInstallDirectory(10);
+                    string subPath = subDirectory.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
                     StringBuilder key = new StringBuilder(1024);
                     GetPrivateProfileString("印刷設定", "単価印刷", "0", key, (uint)key.Capacity, subPath + @"\Master\PrintMaster.ini");
                     if (key.ToString() == "1")
@@ -240,7 +240,7 @@ namespace TSCreatePrintData
 
                     //単価表示
                     BribeRio.clsDirectory subDirectory = new BribeRio.clsDirectory();
-                    string subPath = subDirectory.GetAppDataInstallDirectory(10);
+                    string subPath = subDirectory.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
                     StringBuilder key = new StringBuilder(1024);
                     GetPrivateProfileString("印刷設定", "単価印刷", "0", key, (uint)key.Capacity, subPath + @"\Master\PrintMaster.ini");
                     if (key.ToString() == "1")
@@ -317,7 +317,7 @@ namespace TSCreatePrintData
                             Table = (clsTable)lstFigure[i];
 
                             subDirectory = new BribeRio.clsDirectory();
-                            subPath = subDirectory.GetAppDataInstallDirectory(10);
+                            subPath = subDirectory.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                             Table.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumandallnum;
                         }

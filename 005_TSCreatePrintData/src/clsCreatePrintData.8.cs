@@ -66,7 +66,7 @@ namespace TSCreatePrintData
 
                     // 20130819↓
                     clsDirectory cDir = new clsDirectory();
-                    string strDirectory = cDir.GetAppDataInstallDirectory(10) + @"\Master\PrintMaster.ini";
+                    string strDirectory = cDir.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM) + @"\Master\PrintMaster.ini";
                     StringBuilder FilenameString = new StringBuilder(1024);
 
                     // Unit prices print only when the setting is exactly "1". A missing file or
@@ -92,7 +92,7 @@ namespace TSCreatePrintData
                         {
                             DtclsFigure = (clsTable)lstFigure[i];
                             cDir = new clsDirectory();
-                            strDirectory = cDir.GetAppDataInstallDirectory(10);
+                            strDirectory = cDir.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM);
                             DtclsFigure.m_SetPageNumDisp = clsFigure.PAGENUM.centerpagenumandallnum;
                         }
                     }

@@ -52,7 +52,7 @@ namespace TSCreatePrintData
                     //「BribeRio.cs clsDirectoryクラスのGetAppDataInstallDirectory」の引数に渡す値
                     //Mainテーブル番号10を引数として用いる
                     clsDirectory cDirectory = new clsDirectory();
-                    string strAppDir = cDirectory.GetAppDataInstallDirectory( 10 );
+                    string strAppDir = cDirectory.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                     StringBuilder strRet = new StringBuilder(1024);
                     // When the section, key or ini file is missing, the API copies the default "0"
@@ -95,7 +95,7 @@ namespace TSCreatePrintData
                             cTable = (clsTable)lstFigure[i];
 
                             cDirectory = new clsDirectory();
-                            strAppDir = cDirectory.GetAppDataInstallDirectory( 10 );
+                            strAppDir = cDirectory.GetAppDataInstallDirectory((int)clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                             // Selects the execution-budget page-number style for the table that
                             // was found.

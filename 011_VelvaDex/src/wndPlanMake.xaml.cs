@@ -155,12 +155,12 @@ namespace VelvaDex
                 int intSize = 1;
                 int intMod = 910;
                 System.Object objTemp;
-                objTemp = clsDir.GetRegData(0, "Settings", "NEW_AREA");
+                objTemp = clsDir.GetRegData((int)BribeRio.clsDirectory.enAppCode.eTSAPP_PLANNER, "Settings", "NEW_AREA");
                 if (objTemp != null)
                 {
                     intSize = (int)objTemp;
                 }
-                objTemp = clsDir.GetRegData(0, "Settings", "NEW_MODULE");
+                objTemp = clsDir.GetRegData((int)BribeRio.clsDirectory.enAppCode.eTSAPP_PLANNER, "Settings", "NEW_MODULE");
                 if (objTemp != null)
                 {
                     intMod = (int)objTemp;

@@ -81,8 +81,8 @@ namespace ZentaTra
                 }
 
                 BribeRio.clsDirectory m_cDir = new BribeRio.clsDirectory();
-                string ProductFolder = m_cDir.GetAppDataInstallDirectory(10);
-                string ProgramFolder = m_cDir.GetAppInstallDirectory(10);
+                string ProductFolder = m_cDir.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
+                string ProgramFolder = m_cDir.GetAppInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                 // フォルダチェック
                 string[] FolderName = new string[] { "Mitumorisyo", "keiyakusyo", "hacyusyo" };
@@ -189,8 +189,8 @@ namespace ZentaTra
             else if (e.Args[0] == "TEMPRINT")
             {
                 BribeRio.clsDirectory m_cDir = new BribeRio.clsDirectory();
-                m_ProductFolder = m_cDir.GetAppDataInstallDirectory(10);
-                m_ProgramFolder = m_cDir.GetAppInstallDirectory(10);
+                m_ProductFolder = m_cDir.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
+                m_ProgramFolder = m_cDir.GetAppInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                 mMain.m_ProductFolder = m_ProductFolder;
                 mMain.m_ProgramFolder = m_ProgramFolder;
@@ -269,8 +269,8 @@ namespace ZentaTra
                 string OutPath = e.Args[1];
 
                 BribeRio.clsDirectory m_cDir = new BribeRio.clsDirectory();
-                m_ProductFolder = m_cDir.GetAppDataInstallDirectory(10);
-                m_ProgramFolder = m_cDir.GetAppInstallDirectory(10);
+                m_ProductFolder = m_cDir.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
+                m_ProgramFolder = m_cDir.GetAppInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 
                 // Arguments: [1] output path, [2] form kind, [3] open-after flag, [4] layout name,
                 // and [5] used only for kind 2.

@@ -808,8 +808,8 @@ namespace ZentaTra
 				m_FormKind = int.Parse(sCmdLine[2]);
 				m_FormSize = int.Parse(sCmdLine[3]);
 				BribeRio.clsDirectory cDir = new BribeRio.clsDirectory();
-                m_ProductFolder = cDir.GetAppDataInstallDirectory(10);
-                m_ProgramFolder = cDir.GetAppInstallDirectory(10);
+                m_ProductFolder = cDir.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
+                m_ProgramFolder = cDir.GetAppInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
 				// Form kind picks the layout folder: 0 the estimate layouts, 1 the contract
 				// layouts, 2 the purchase-order layouts. Only kind 2 reads argument [6] as the
 				// supplier, so the other kinds may be started with six arguments in all.

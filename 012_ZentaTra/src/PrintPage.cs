@@ -564,9 +564,9 @@ namespace ZentaTra
                 using (FileStream fs = File.OpenRead(strImageFile))
                 {
                     BribeRio.clsDirectory cls = new BribeRio.clsDirectory();
-                    // The Temp folder is under the directory that GetAppDataInstallDirectory(10)
-                    // returns. The JPEG is written there, and that folder must already exist.
-                    string strBinFolder = cls.GetAppDataInstallDirectory(10);
+                    // The Temp folder is under the app-data directory of eTSAPP_EIGYOUM. The JPEG is
+                    // written there, and that folder must already exist.
+                    string strBinFolder = cls.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
                     string strTempFolder = strBinFolder + "\\Temp";
                     float fltWidth = 0;
                     float fltHeight = 0;
@@ -1178,7 +1178,7 @@ namespace ZentaTra
             {
                 fltTrans = 16f;
                 BribeRio.clsDirectory cls = new BribeRio.clsDirectory();
-                string strBinFolder = cls.GetAppDataInstallDirectory(10);
+                string strBinFolder = cls.GetAppDataInstallDirectory((int)BribeRio.clsDirectory.enAppCode.eTSAPP_EIGYOUM);
                 float fltWidth = 0;
                 float fltHeight = 0;
 
