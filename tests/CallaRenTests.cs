@@ -18,7 +18,7 @@ namespace Tests
             return dir;
         }
 
-        /// <summary>Writes the figures as 009's SaveData does: document, page size, then each figure.</summary>
+        /// <summary>Writes the figures as SelvoTro's SaveData does: document, page size, then each figure.</summary>
         internal static void WriteLayout(string path, IEnumerable<clsFigure> figures)
         {
             clsFigure header = new clsFigure();

@@ -10,7 +10,7 @@ namespace Tests
 {
     public class LorraTiaTests
     {
-        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "003");
+        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "LorraTia");
         static readonly Type Program = typeof(frmMainViewMT).Assembly.GetType("LorraTia.Program");
 
         /// <summary>The job XML of the sample set, with absolute folders and a new output folder.</summary>

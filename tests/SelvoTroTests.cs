@@ -9,7 +9,7 @@ namespace Tests
 {
     public class SelvoTroTests
     {
-        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "005-009");
+        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "PrintData");
 
         /// <summary>A layout folder and a program folder (with Runtime\TableData.dat), as TEMCONV finds them.</summary>
         static string NewLayoutFolder(out string appDir)

@@ -13,7 +13,7 @@ namespace Tests
 {
     public class TSCreatePrintDataTests
     {
-        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "005-009");
+        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "PrintData");
         /// <summary>The estimating program's data folder (app code 10), with its Master\PrintMaster.ini.</summary>
         static readonly string AppData = SeedAppData();
 

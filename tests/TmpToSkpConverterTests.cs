@@ -7,7 +7,7 @@ namespace Tests
 {
     public class TmpToSkpConverterTests
     {
-        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "004");
+        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "TmpToSkpConverter");
 
         /// <summary>Runs the converter's Main as the exe runs it; gives its exit code and what it wrote to stderr.</summary>
         static int Run(out string errors, params string[] args)

@@ -67,7 +67,7 @@ namespace Tests
             kouji.m_TableDic[0].m_TitleRowheight = 8;
             kouji.m_TableDic[0].m_Rowheight = 8;
             create.lstFigure = new List<clsFigure> { kouji };
-            create.ReadKoujiUtiwakeRendoData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "005-009", "KoujiUtiwake.xml"), kouji, folder, folder, 0, ref kouji.m_TableDic[0].lstCell);
+            create.ReadKoujiUtiwakeRendoData(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "PrintData", "KoujiUtiwake.xml"), kouji, folder, folder, 0, ref kouji.m_TableDic[0].lstCell);
             using (Bitmap bmp = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(bmp))
             {

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the ini-file functions of Windows' KERNEL32.DLL (GetPrivateProfileString, GetPrivateProfileStringA,
- * WritePrivateProfileString), which 005, 009 and 012 declare with DllImport("KERNEL32.DLL"). Mono loads this library
+ * WritePrivateProfileString), which TSCreatePrintData, SelvoTro and ZentaTra declare with DllImport("KERNEL32.DLL"). Mono loads this library
  * in its place through the dllmap in each importing assembly's .config. It reads and writes real ini files:
  * [section] lines, key=value lines, ';' comments; names match without regard to ASCII case; '\' in a path is '/'.
  */

@@ -1,4 +1,4 @@
-// Stand-in for the PDF maker that 012's TEMPDF mode hands its "sheet" XML to (not part of this source). It draws each
+// Stand-in for the PDF maker that ZentaTra's TEMPDF mode hands its "sheet" XML to (not part of this source). It draws each
 // page's items - lines, rectangles, circles (ellipses), texts and images, positions in mm - into a PDF, handing on to PDFsharp.
 // Fonts are found through fontconfig, so Japanese text needs a font with Japanese glyphs on the machine.
 using System;
