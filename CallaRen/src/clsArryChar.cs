@@ -823,7 +823,7 @@ namespace CallaRen
                             // The underline sits at the bottom of the line, one FontSize below
                             // LinePosY, as in the branch without letter spacing.
                             ptStartWork = new PointF(0, LinePosY + m_FontSize / Pen_z * m_g.DpiY / 25.4f);
-                            ptEndWork = new PointF(LineWidth, LinePosY + m_FontSize / Pen_z * m_g.DpiY / 25.4f);
+                            ptEndWork = new PointF(LineWidth, ptStartWork.Y);
                             m_g.DrawLine(wPen, ptStartWork.X, ptStartWork.Y, ptEndWork.X, ptEndWork.Y);
 
                         }
