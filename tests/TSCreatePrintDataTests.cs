@@ -90,6 +90,27 @@ namespace Tests
         }
 
         [Fact]
+        public void MalformedLayoutShowsItsErrorAndGivesNoTable()
+        {
+            string folder = NewFolder();
+            string layout = Path.Combine(folder, "TEM2_REPORT.EMP");
+            File.WriteAllText(layout, "<Report><ZukeiItem Type=\"表\">");
+            clsCreatePrintData create = new clsCreatePrintData();
+            List<clsFigure> cover = null;
+            using (ModalBoxes boxes = new ModalBoxes())
+            {
+                Assert.Equal(0, create.GetUtiwakeTableCnt(folder, folder, 0));
+                Assert.Equal(0, create.GetHacyuTableCnt(folder, folder, 0));
+                Assert.Equal(0, create.GetKoujiTableRowCnt(folder, folder, 0));
+                create.ReadLayoutData(layout, folder, "", 0);
+                create.ReadHyousi2LayoutData(layout, folder, "", 0, ref cover);
+                Assert.Empty(create.lstFigure);
+                Assert.Empty(cover);
+                Assert.Equal(5, boxes.Texts.Count);
+            }
+        }
+
+        [Fact]
         public void EachTableKindTurnsItsDataIntoCells()
         {
             string folder = NewFolder();

@@ -30,15 +30,13 @@ namespace TSCreatePrintData
             // shows no message.
             if (File.Exists(FilePath))
             {
-                // Load sits outside the try block, so a malformed layout file throws its
-                // XmlException to the caller instead of showing the message box below.
-                xmlDoc.Load(FilePath);
-                // Only XmlException is caught here. A FormatException from a bad number, an
-                // ArgumentException from an out-of-range colour, or a NullReferenceException from
-                // a missing attribute still propagates. Any figures added before the failure stay
-                // in lstFigureWork.
+                // Only XmlException is caught here, from a malformed layout file among others. A
+                // FormatException from a bad number, an ArgumentException from an out-of-range
+                // colour, or a NullReferenceException from a missing attribute still propagates.
+                // Any figures added before the failure stay in lstFigureWork.
                 try
                 {
+                    xmlDoc.Load(FilePath);
                     XmlElement root = xmlDoc.DocumentElement;
                     // GetElementsByTagName matches ZukeiItem elements at any depth, not only
                     // direct children of the root.

@@ -37,15 +37,12 @@ namespace TSCreatePrintData
             if (File.Exists(FilePath))
             {
 
-                // Load sits outside the try block, so a malformed layout file raises an
-                // XmlException to the caller instead of showing a message box.
-                doc.Load(FilePath);
-
-                // Only XmlException is caught here. Exceptions from Color.FromArgb, array indexing
-                // or image loading propagate to the caller, and the figures added up to that point
-                // stay in lstFigure.
+                // Only XmlException is caught here, from a malformed layout file among others.
+                // Exceptions from Color.FromArgb, array indexing or image loading propagate to the
+                // caller, and the figures added up to that point stay in lstFigure.
                 try
                 {
+                    doc.Load(FilePath);
                     //ドキュメント要素
                     XmlElement root = doc.DocumentElement;
 

@@ -539,11 +539,9 @@ namespace TSCreatePrintData
             xmldoc.XmlResolver = null;
             if (File.Exists(LayOutPath))
             {                
-                // Load is outside the try, so a malformed layout file throws to the caller.
-                xmldoc.Load(LayOutPath);  
-
                 try
                 {
+                    xmldoc.Load(LayOutPath);
                     XmlElement root = xmldoc.DocumentElement;
                     // Every ZukeiItem at any depth is visited. Only those with Type "表" are kept,
                     // and each must carry a Type attribute.

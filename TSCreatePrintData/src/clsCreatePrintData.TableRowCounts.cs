@@ -37,11 +37,11 @@ namespace TSCreatePrintData
             document.XmlResolver = null;
             if (File.Exists(filename))
             {
-                document.Load(filename);
                 // Only XmlException is caught here. The error is shown to the user and the tables
                 // parsed before it are still used for the result.
                 try
                 {
+                    document.Load(filename);
                     XmlElement documentElement = document.DocumentElement;
                     XmlNodeList elementsByTagName = documentElement.GetElementsByTagName("ZukeiItem");
                     for (int i = 0; i < elementsByTagName.Count; i++)
@@ -448,9 +448,9 @@ namespace TSCreatePrintData
             document.XmlResolver = null;
             if (File.Exists(filename))
             {
-                document.Load(filename);
                 try
                 {
+                    document.Load(filename);
                     XmlElement documentElement = document.DocumentElement;
                     XmlNodeList elementsByTagName = documentElement.GetElementsByTagName("ZukeiItem");
                     for (int i = 0; i < elementsByTagName.Count; i++)

@@ -59,12 +59,11 @@ namespace ZentaTra
             // If the file is missing, no figures are loaded and the method returns 0.
             if (File.Exists(_LayoutFilePath))
             {
-                // Load runs before the try, so a malformed file throws from here to the caller.
-                // The catch below covers only XmlException thrown while walking the nodes.
-                // Exceptions from the parse and index calls in that walk are not caught.
-                xmlDoc.Load(_LayoutFilePath);
+                // The catch below covers only XmlException, from a malformed file among others.
+                // Exceptions from the parse and index calls in the walk are not caught.
                 try
                 {
+                    xmlDoc.Load(_LayoutFilePath);
                     //--Find save data by root element
                     XmlElement elem = xmlDoc.DocumentElement;
 
@@ -422,11 +421,10 @@ namespace ZentaTra
             // If the file is missing, no figures are loaded and the method returns 0.
             if (File.Exists(_LayoutFilePath))
             {
-                // Load runs before the try, so a malformed file throws from here to the caller.
-                // The catch below covers only XmlException thrown while walking the nodes.
-                xmlDoc.Load(_LayoutFilePath);
+                // The catch below covers only XmlException, from a malformed file among others.
                 try
                 {
+                    xmlDoc.Load(_LayoutFilePath);
                     //--Find save data by root element
                     XmlElement elem = xmlDoc.DocumentElement;
 
@@ -768,11 +766,10 @@ namespace ZentaTra
             // If the file is missing, no figures are loaded and the method returns 0.
             if (File.Exists(_LayoutFilePath))
             {
-                // Load runs before the try, so a malformed file throws from here to the caller.
-                // The catch below covers only XmlException thrown while walking the nodes.
-                xmlDoc.Load(_LayoutFilePath);
+                // The catch below covers only XmlException, from a malformed file among others.
                 try
                 {
+                    xmlDoc.Load(_LayoutFilePath);
                     //--Find save data by root element
                     XmlElement elem = xmlDoc.DocumentElement;
 

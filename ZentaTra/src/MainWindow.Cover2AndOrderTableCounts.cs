@@ -67,14 +67,13 @@ namespace ZentaTra
             // stays 0.
             if (File.Exists(TableFlle))
             {
-                // ファイルの読み込み
-                xdoc.Load(TableFlle);
-
                 // Only XmlException is caught here. A FormatException from int.Parse or
                 // float.Parse, a NullReferenceException from a missing attribute or TableType
                 // node, or an ArgumentException from Color.FromArgb propagates to the caller.
                 try
                 {
+                    // ファイルの読み込み
+                    xdoc.Load(TableFlle);
                     XmlElement rootNode = (XmlElement)xdoc.DocumentElement;
                     // GetElementsByTagName searches all descendants, so ZukeiItem elements at any
                     // depth are visited, not just direct children of the root.
@@ -429,13 +428,12 @@ namespace ZentaTra
 
             if (File.Exists(TableFlle))
             {
-                // ファイルの読み込み
-                xdoc.Load(TableFlle);
-
                 // Only XmlException is caught. Parse failures, missing attributes or nodes, and
                 // out-of-range colors propagate to the caller.
                 try
                 {
+                    // ファイルの読み込み
+                    xdoc.Load(TableFlle);
                     XmlElement rootNode = (XmlElement)xdoc.DocumentElement;
                     // All ZukeiItem descendants are visited, at any depth.
                     XmlNodeList documentlist = rootNode.GetElementsByTagName("ZukeiItem");
@@ -774,12 +772,11 @@ namespace ZentaTra
 
             if (File.Exists(TableFlle))
             {
-                // ファイルの読み込み
-                xdoc.Load(TableFlle);
-
                 // Only XmlException is caught. Other parse or lookup failures propagate.
                 try
                 {
+                    // ファイルの読み込み
+                    xdoc.Load(TableFlle);
                     XmlElement rootNode = (XmlElement)xdoc.DocumentElement;
                     XmlNodeList documentlist = rootNode.GetElementsByTagName("ZukeiItem");
 
